@@ -1,0 +1,81 @@
+using Leadtools;
+using Leadtools.Codecs;
+
+using Leadtools.Forms.Ocr;
+using Leadtools.Forms.Ocr.Professional;
+using Leadtools.Forms.Ocr.Professional.Recognition.Internal;
+
+namespace Leadtools.Forms.Ocr.Professional.Internal
+{
+   static class PagesHelper
+   {
+      public class PageProperties
+      {
+         public unsafe RECPAGESTRUCT* HPage;
+
+         // Bitmap properties
+         public int Width;
+         public int Height;
+         public int BitsPerPixel;
+         public int BytesPerLine;
+         public int DpiX;
+         public int DpiY;
+
+         public byte[] Palette;
+         public RasterImageFormat OriginalFormat;
+
+         public unsafe PageProperties(RECPAGESTRUCT* hImg, IMG_INFO* imgInfo, byte[] palette, RasterImageFormat originalFormat)
+         {
+            HPage = hImg;
+            Width = imgInfo->Width;
+            Height = imgInfo->Height;
+            BitsPerPixel = imgInfo->BitsPerPixel;
+            BytesPerLine = imgInfo->BytesPerLine;
+            DpiX = imgInfo->xResolution;
+            DpiY = imgInfo->yResolution;
+            Palette = palette;
+            OriginalFormat = originalFormat;
+         }
+      }
+
+      public static unsafe void DeleteEnginePage(OcrEngine engine, OcrDocument document, OcrPage page)
+      {
+         // A recognized page must be removed first, and then it is deleted; a failing code throws
+         // through ExceptionHelper.
+         if (page.IsRecognized)
+            ExceptionHelper.Check(NativeMethods.RemoveRECPage(engine.RecHelper, page.HPage));
+
+         ExceptionHelper.Check(NativeMethods.DeleteRECPage(engine.RecHelper, page.HPage));
+      }
+
+      private static unsafe byte[] RgbQuadToByteArray(tagRGBQUAD* palette, int bitsPerPixel, int colors)
+      {
+         // A palette is built only for 1 to 8 bits per pixel; other depths and a null palette give
+         // null.
+         if (palette != null && bitsPerPixel >= 1 && bitsPerPixel <= 8)
+         {
+            int numEntries = 1 << bitsPerPixel;
+            // The array holds three bytes for every entry that depth allows, for example 256 * 3 =
+            // 768 at 8 bits, and entries beyond colors stay zero.
+            byte[] barr = new byte[numEntries * 3];
+            int i = 0;
+
+            if (colors > 0)
+            {
+               // The pointer starts one byte in, so the three reads take offsets 2, 1 and 0 of
+               // each entry, which writes them out in reversed byte order.
+               tagRGBQUAD* paletteTemp = (tagRGBQUAD*)((byte*)palette + 1);
+               for (int j = 0; j < colors; j++)
+               {
+                  barr[i++] = *((byte*)paletteTemp + 1);
+                  barr[i++] = *(byte*)paletteTemp;
+                  barr[i++] = *((byte*)paletteTemp - 1);
+                  paletteTemp += 1;
+               }
+            }
+            return barr;
+         }
+         return null;
+      }
+   }
+}
