@@ -2,6 +2,7 @@ using System.Resources;
 internal partial class Module1
 {
 
+#if WINDOWS_NATIVE
 /// <summary>
 /// These wrappers only cast typed pointers to void* and forward them to the native export. Return
 /// codes and returned handles come back unchanged. Null checks and error handling are left to the
@@ -295,6 +296,7 @@ internal static unsafe int L_SetMagGlassPos(HWND__* hWnd, int xPos, int yPos) {
 internal static unsafe int L_UpdateMagGlassShape(HWND__* hWnd, uint uMagGlassShape, HRGN__* hMagGlassRgn) {
 	return Leadtools.Internal.LtDisExports.L_UpdateMagGlassShape((void*) hWnd, uMagGlassShape, (void*) hMagGlassRgn);
 }
+#endif
 
 /// <summary>
 /// The memset and memcpy overloads differ only in pointer type. count is passed to the native call
@@ -306,6 +308,7 @@ internal static unsafe void memset(char* dest, int c, uint count) {
 internal static unsafe void memset(STATISTIC* dest, int c, uint count) {
 	Leadtools.Internal.LtSystemExports.L_MemorySet((void*) dest, c, count);
 }
+#if WINDOWS_NATIVE
 /// <summary>
 /// This follows the same pattern as BstrDataDelete. The destructor always runs, and bit 0 of flags
 /// decides whether the memory is also freed.
@@ -330,6 +333,7 @@ internal static unsafe int CopyFile(char* lpExistingFileName, char* lpNewFileNam
 internal static unsafe uint GetTempFileName(char* lpPathName, char* lpPrefixString, uint uUnique, char* lpTempFileName) {
 	return GetTempFileNameW(lpPathName, lpPrefixString, uUnique, lpTempFileName);
 }
+#endif
 internal static unsafe void memset(LETTER* dest, int c, uint count) {
 	Leadtools.Internal.LtSystemExports.L_MemorySet((void*) dest, c, count);
 }
@@ -420,6 +424,7 @@ internal static unsafe void memset(sbyte* dest, int c, uint count) {
 internal static unsafe void memcpy(sbyte* dest, byte* src, uint count) {
 	Leadtools.Internal.LtSystemExports.L_MemoryCopy((void*) dest, (void*) src, count);
 }
+#if WINDOWS_NATIVE
 internal static unsafe void* operator_new(uint sz) {
 	return @new(sz);
 }
@@ -608,4 +613,5 @@ internal static unsafe ATL.eg* EventGroupConstruct(ATL.eg* group) {
 	*(int*) group = 0;
 	return group;
 }
+#endif
 }

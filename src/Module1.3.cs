@@ -16,6 +16,7 @@ using Leadtools.Forms.Internal;
 
 internal partial class Module1
 {
+#if WINDOWS_NATIVE
     /// <summary>
     /// Zeroes the first int of the structure and returns the same pointer, so the call can be
     /// chained.
@@ -76,6 +77,7 @@ internal partial class Module1
     }
 
     /// <summary>
+#endif
     /// The document writer calls this at each export stage. Returning -100 once the user has
     /// canceled makes the writer stop; any other stage returns 1 so export goes on.
     /// </summary>
@@ -235,6 +237,7 @@ internal partial class Module1
         }
     }
 
+#if WINDOWS_NATIVE
     /// <summary>
     /// The destination holds 40 characters; _Count says how many to copy from the source.
     /// </summary>
@@ -242,6 +245,7 @@ internal partial class Module1
     {
         return wcsncpy_s((char*)_Dest, 40u, _Source, _Count);
     }
+#endif
 
     internal static unsafe _BITMAPHANDLE* ToBitmapHandle(IntPtr ptr)
     {

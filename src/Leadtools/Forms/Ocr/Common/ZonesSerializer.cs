@@ -472,7 +472,7 @@ namespace Leadtools.Forms.Ocr.Common
       /// the order of Value elements does not matter. The Cells element is written only when the
       /// zone has at least one cell.
       /// </summary>
-      private static void WriteXml(OcrZone zone, XmlDocument document, XmlElement element)
+      internal static void WriteXml(OcrZone zone, XmlDocument document, XmlElement element)
       {
          XmlElement valuesElement;
 
@@ -548,7 +548,7 @@ namespace Leadtools.Forms.Ocr.Common
       /// Unknown keys are ignored and missing keys keep the defaults of a new OcrZone. Files with
       /// fewer or extra values still load.
       /// </summary>
-      private static OcrZone ReadXml(XPathNavigator navigator)
+      internal static OcrZone ReadXml(XPathNavigator navigator)
       {
          OcrZone zone = new OcrZone();
          foreach (KeyValuePair<string, string> pair in XmlHelper.ReadValues(navigator, _valuesName, _valueName))

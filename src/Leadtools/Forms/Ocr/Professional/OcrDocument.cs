@@ -139,7 +139,7 @@ namespace Leadtools.Forms.Ocr.Professional
       /// </summary>
       private void LoadZones(string fileName, Stream stream)
       {
-         foreach (KeyValuePair<int, IOcrZoneCollection> pair in OcrDocumentHelper.LoadZonesHelper(fileName, stream, this))
+         foreach (KeyValuePair<int, IOcrZoneCollection> pair in ZonesSerializer.LoadPages(fileName, stream, this))
          {
             int key = pair.Key;
             if (key >= 1 && key <= Pages.Count)
@@ -174,7 +174,7 @@ namespace Leadtools.Forms.Ocr.Professional
             throw new ArgumentNullException("stream");
 
          CheckIfOk();
-         OcrDocumentHelper.SaveZonesHelper(null, stream, Pages);
+         ZonesSerializer.SavePages(null, stream, Pages);
       }
 
       public virtual void SaveZones(string fileName)
@@ -183,7 +183,7 @@ namespace Leadtools.Forms.Ocr.Professional
             throw new ArgumentNullException("fileName");
 
          CheckIfOk();
-         OcrDocumentHelper.SaveZonesHelper(fileName, null, Pages);
+         ZonesSerializer.SavePages(fileName, null, Pages);
       }
 
       #endregion

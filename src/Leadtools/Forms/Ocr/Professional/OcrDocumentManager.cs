@@ -213,8 +213,16 @@ namespace Leadtools.Forms.Ocr.Professional
       /// <summary>
       /// See <see cref="IOcrDocumentManager.RejectionSymbol"/> for more information
       /// </summary>
-      public virtual char RejectionSymbol
+      public virtual unsafe char RejectionSymbol
       {
+         get
+         {
+            _engine.CheckStarted(true);
+
+            char value;
+            ExceptionHelper.Check(CoreMethods.RecGetPreferredRejectChar(_engine.RecHelper, _engine.DefaultSid, out value));
+            return value;
+         }
          set
          {
             _engine.CheckStarted(true);
@@ -243,8 +251,16 @@ namespace Leadtools.Forms.Ocr.Professional
       /// <summary>
       /// See <see cref="IOcrDocumentManager.MissingSymbol"/> for more information
       /// </summary>
-      public virtual char MissingSymbol
+      public virtual unsafe char MissingSymbol
       {
+         get
+         {
+            _engine.CheckStarted(true);
+
+            char value;
+            ExceptionHelper.Check(CoreMethods.RecGetPreferredMissingChar(_engine.RecHelper, _engine.DefaultSid, out value));
+            return value;
+         }
          set
          {
             _engine.CheckStarted(true);
@@ -293,7 +309,7 @@ namespace Leadtools.Forms.Ocr.Professional
          {
             OcrLanguageManager languageManager = _engine.LanguageManager as OcrLanguageManager;
 
-            languageId = languageManager.GetLanguageValue(languageName);
+            languageId = (int)languageManager.GetLanguageValue(languageName);
             if (languageId < 0)
                throw new ArgumentException(String.Concat("Invalid language found: ", languageName), "names");
          }
@@ -318,7 +334,7 @@ namespace Leadtools.Forms.Ocr.Professional
          {
             OcrLanguageManager languageManager = _engine.LanguageManager as OcrLanguageManager;
 
-            languageId = languageManager.GetLanguageValue(languageName);
+            languageId = (int)languageManager.GetLanguageValue(languageName);
             if (languageId < 0)
                throw new ArgumentException(String.Concat("Invalid language found: ", languageName), "names");
          }

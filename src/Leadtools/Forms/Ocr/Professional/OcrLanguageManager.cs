@@ -6,7 +6,6 @@ using XPathNavigator = System.Xml.XPath.XPathNavigator;
 using XmlDocument = System.Xml.XmlDocument;
 using XmlElement = System.Xml.XmlElement;
 using Leadtools.Forms.Ocr;
-using LANGUAGES = global::LANGUAGES;
 using Leadtools.Forms.Internal;
 
 namespace Leadtools.Forms.Ocr.Professional

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using Leadtools;
 using Leadtools.Forms;
 using Leadtools.Forms.Ocr;
+using Leadtools.Forms.Ocr.Common;
 using Leadtools.Forms.Ocr.Professional.Internal;
 using Leadtools.ImageProcessing;
 using Leadtools.ImageProcessing.Core;
@@ -673,7 +674,7 @@ namespace Leadtools.Forms.Ocr.Professional
          Zones.Clear();
 
          // Load the zones and validate them
-         IOcrZoneCollection zones = FileHelper.LoadZones( this, null, stream, pageNumber );
+         IOcrZoneCollection zones = ZonesSerializer.Load( this, null, stream, pageNumber );
 
          // Now clear our zones and copy
          ClearAndCopyZones( zones );
@@ -711,7 +712,7 @@ namespace Leadtools.Forms.Ocr.Professional
          Zones.Clear();
 
          // Load the zones and validate them
-         IOcrZoneCollection zones = FileHelper.LoadZones( this, fileName, null, pageNumber );
+         IOcrZoneCollection zones = ZonesSerializer.Load( this, fileName, null, pageNumber );
 
          // Now clear our zones and copy
          ClearAndCopyZones( zones );
@@ -734,11 +735,11 @@ namespace Leadtools.Forms.Ocr.Professional
          // Check if we still exist
          CheckIfOk();
 
-         // This overload passes no page number to FileHelper.
+         // This overload passes no page number to ZonesSerializer.
          Zones.Clear();
 
          // Load the zones and validate them
-         IOcrZoneCollection zones = FileHelper.LoadZones( this, null, stream );
+         IOcrZoneCollection zones = ZonesSerializer.Load( this, null, stream );
 
          // Now clear our zones and copy
          ClearAndCopyZones( zones );
@@ -768,7 +769,7 @@ namespace Leadtools.Forms.Ocr.Professional
          Zones.Clear();
 
          // Load the zones and validate them
-         IOcrZoneCollection zones = FileHelper.LoadZones( this, fileName, null );
+         IOcrZoneCollection zones = ZonesSerializer.Load( this, fileName, null );
 
          // Now clear our zones and copy
          ClearAndCopyZones( zones );
@@ -799,7 +800,7 @@ namespace Leadtools.Forms.Ocr.Professional
          CheckIfOk();
 
          // Save them to our stream
-         FileHelper.SaveZones( null, stream, _zones, pageNumber );
+         ZonesSerializer.Save( null, stream, _zones, pageNumber );
       }
 
       /// <summary>
@@ -828,7 +829,7 @@ namespace Leadtools.Forms.Ocr.Professional
          CheckIfOk();
 
          // Save them to our stream
-         FileHelper.SaveZones( fileName, null, _zones, pageNumber );
+         ZonesSerializer.Save( fileName, null, _zones, pageNumber );
       }
 
       /// <summary>
@@ -850,7 +851,7 @@ namespace Leadtools.Forms.Ocr.Professional
          CheckIfOk();
 
          // Save them to our stream
-         FileHelper.SaveZones( null, stream, _zones );
+         ZonesSerializer.Save( null, stream, _zones );
       }
 
       /// <summary>
@@ -873,7 +874,7 @@ namespace Leadtools.Forms.Ocr.Professional
          CheckIfOk();
 
          // Save them to our stream
-         FileHelper.SaveZones( fileName, null, _zones );
+         ZonesSerializer.Save( fileName, null, _zones );
       }
 
       /// <summary>

@@ -440,6 +440,7 @@ namespace Leadtools.Forms.Ocr.Professional
 			// Fills values from the engine. It throws if a step fails, and then the flags below
 			// keep their default false values.
 			GetDefaultSettings();
+			DefaultSaveDocumentSettings();
 
 			// This default is applied only when the descriptor table has this name, so a table
 			// without it still initializes.
@@ -493,7 +494,7 @@ namespace Leadtools.Forms.Ocr.Professional
 			ExceptionHelper.Check(ret);
 		}
 
-		void SetRecognitionSettings(int sid)
+		unsafe void SetRecognitionSettings(int sid)
 		{
 			RECERR ret;
 
@@ -568,6 +569,8 @@ namespace Leadtools.Forms.Ocr.Professional
 					}
 				}
 			}
+
+			ExceptionHelper.Check(ret);
 		}
 
 		public void SetAllSettingsToEngine(int sid)

@@ -5,7 +5,6 @@ using XPathNavigator = System.Xml.XPath.XPathNavigator;
 using XmlDocument = System.Xml.XmlDocument;
 using XmlElement = System.Xml.XmlElement;
 using Leadtools.Forms.Ocr;
-using LANGUAGES = global::LANGUAGES;
 using Leadtools.Forms.Internal;
 
 namespace Leadtools.Forms.Ocr.Professional
@@ -14,7 +13,7 @@ namespace Leadtools.Forms.Ocr.Professional
    /// This class allows you to get information and set spell check options.
    /// <seealso cref="OcrSpellCheckEngine"/>
    /// </summary>
-   public class OcrSpellCheckManager : MarshalByRefObject, Leadtools.Forms.Ocr.IOcrSpellCheckManager
+   public partial class OcrSpellCheckManager : MarshalByRefObject, Leadtools.Forms.Ocr.IOcrSpellCheckManager
    {
       private OcrEngine _engine;
 
@@ -51,6 +50,15 @@ namespace Leadtools.Forms.Ocr.Professional
       /// </exception>
       public virtual unsafe string SpellLanguage
       {
+         get
+         {
+            CheckIfOk();
+
+            // Null when spell checking is off, "none" for block-level languages only.
+            LANGUAGES engLang;
+            ExceptionHelper.Check(RecWrapper.RecGetSpellLanguage(_engine.RecHelper, _engine.DefaultSid, out engLang));
+            return ((OcrLanguageManager)_engine.LanguageManager).GetLanguageName(engLang);
+         }
          set
          {
             CheckIfOk();
@@ -269,6 +277,7 @@ namespace Leadtools.Forms.Ocr.Professional
 
       internal void DeInitialize()
       {
+         _userDictionary.DeInitialize();
       }
 
       internal void CheckIfOk()

@@ -47,7 +47,7 @@ namespace Leadtools.Forms.Ocr.Professional
 
 			// The open flag is set only after both native calls succeed; if either throws, _isOpen
 			// stays false.
-			using (String2Ansi ansi = defaultSectionName)
+			using (String2Ansi ansi = new String2Ansi(defaultSectionName))
 			{
 				// Create
 				ExceptionHelper.Check(ocr_rec_user_dictionary((uint)_owner.Engine.RecHelper, _owner.Engine.DefaultSid, 0, (sbyte*)ansi));

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Leadtools.Forms.Ocr.Internal;
 using Leadtools.Forms.Ocr.Professional.Internal;
-using Leadtools.Forms.Ocr.Interfaces;
 
 namespace Leadtools.Forms.Ocr.Professional
 {

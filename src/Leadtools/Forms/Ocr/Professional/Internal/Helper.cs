@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using Leadtools;
 using Leadtools.Forms.Ocr;
 using Leadtools.Forms.Ocr.Professional;
-using Leadtools.Forms.Ocr.Interfaces;
 using Leadtools.Codecs;
 using Microsoft.Win32;
 
@@ -54,6 +53,14 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
             result.Convert(horzRes, vertRes, unit, horzRes, vertRes);
          }
 
+         return result;
+      }
+
+      public static tagPOINT Convert(LeadPoint point)
+      {
+         tagPOINT result;
+         result.x = point.X;
+         result.y = point.Y;
          return result;
       }
 

@@ -4,6 +4,7 @@ using Leadtools.Codecs;
 using Leadtools.Forms.Ocr;
 using Leadtools.Forms.Ocr.Professional;
 using Leadtools.Forms.Ocr.Professional.Recognition.Internal;
+using Leadtools.Forms.Ocr.Internal;
 
 namespace Leadtools.Forms.Ocr.Professional.Internal
 {
@@ -76,6 +77,34 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
             return barr;
          }
          return null;
+      }
+         /// <summary>
+      /// Hands the image to the engine as a new page of the document's settings session and reads
+      /// back its properties; null when the engine made no page.
+      /// </summary>
+      public static unsafe PageProperties CreateEnginePage(OcrEngine engine, OcrDocument document, RasterImage image, int pageNumber, ProgressCallbackHelper callbackHelper)
+      {
+         RECPAGESTRUCT* hpage;
+         ExceptionHelper.Check(NativeMethods.CreateRECPage(engine.RecHelper, document.Sid, image, out hpage));
+         if (hpage == null)
+            return null;
+
+         IMG_INFO imgInfo;
+         tagRGBQUAD* palette = stackalloc tagRGBQUAD[256];
+         int colors;
+         ExceptionHelper.Check(NativeMethods.GetRECPageInfo(engine.RecHelper, hpage, IMAGEINDEX.ORIGINAL_IMAGE, &imgInfo, palette, out colors));
+         return new PageProperties(hpage, &imgInfo, RgbQuadToByteArray(palette, imgInfo.BitsPerPixel, colors), image.OriginalFormat);
+      }
+
+      /// <summary>
+      /// Returns a new copy of the page's original or preprocessed image; the caller owns it.
+      /// </summary>
+      public static unsafe RasterImage GetPageFromEngine(OcrEngine engine, OcrDocument document, RECPAGESTRUCT* hpage, IMAGEINDEX index, RasterImageFormat originalFormat)
+      {
+         RasterImage image;
+         ExceptionHelper.Check(NativeMethods.GetRECPageImage(engine.RecHelper, hpage, index, out image));
+         image.OriginalFormat = originalFormat;
+         return image;
       }
    }
 }

@@ -6,7 +6,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
    /// Tracks progress across recognition phases; most counters are static, so state is shared by
    /// every instance and only one operation should report progress at a time.
    /// </summary>
-   internal class ProgressCallbackHelper
+   internal partial class ProgressCallbackHelper
    {
       public ProgressCallbackHelper()
       {

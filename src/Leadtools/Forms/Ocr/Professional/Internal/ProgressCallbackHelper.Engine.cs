@@ -1,0 +1,95 @@
+namespace Leadtools.Forms.Ocr.Professional.Internal
+{
+   using System;
+
+   internal partial class ProgressCallbackHelper
+   {
+      private OcrDocument _document;
+
+      /// <summary>
+      /// Starts reporting the pages firstPageIndex to lastPageIndex to callback; without a callback
+      /// nothing is registered with the engine.
+      /// </summary>
+      public unsafe void Start(OcrEngine engine, OcrDocument document, OcrProgressCallback callback, int firstPageIndex, int lastPageIndex)
+      {
+         _document = document;
+         _callback = callback;
+         SetStaticInstance(this);
+         SetStaticInstanceStatus(OcrProgressStatus.Continue);
+         if (_callback == null)
+            return;
+
+         _data = new OcrProgressData();
+         _data.SetPageIndices(firstPageIndex, lastPageIndex);
+         // BeginPage advances to the first page.
+         _data.SetCurrentPageIndex(firstPageIndex - 1);
+         _useTotalPageProgressPercentage = engine.SettingManager.GetBooleanValue("Recognition.UseTotalPageProgressPercentage");
+
+         ExceptionHelper.Check(CoreMethods.RecRegisterMessageProcOcr(engine.RecHelper, document.Sid, Module1.ProgressCallback, IntPtr.Zero));
+      }
+
+      /// <summary>
+      /// Called by the engine while it works on a page. Process 0 is preprocessing, 1 zoning and
+      /// 2 recognition; an aborted callback makes the engine break off.
+      /// </summary>
+      public unsafe RECERR ProgressMonitor(PROGRESSMONITOR* pm, void* pContext)
+      {
+         OcrProgressData data = _data;
+         if (_callback == null || data == null)
+            return RECERR.RCERR_OK;
+
+         OcrProgressOperation operation;
+         if (pm->process == 0)
+            operation = OcrProgressOperation.Preprocess;
+         else if (pm->process == 1)
+            operation = OcrProgressOperation.AnalyzeZones;
+         else
+            operation = OcrProgressOperation.ExecuteZoned;
+
+         if (operation == OcrProgressOperation.AnalyzeZones && !FireFindZonesCallback)
+            return RECERR.RCERR_OK;
+
+         if (pm->process != _lastProcessId)
+         {
+            if (_lastProcessId == -1)
+               _divisionFactor = operation == OcrProgressOperation.ExecuteZoned ? FindProgressDivisionFactor(_document, data.CurrentPageIndex) : 1;
+            else
+               _previousPhasePercentage = _pageOverallPercentage;
+            _lastProcessId = pm->process;
+         }
+
+         int percentage = pm->percent;
+         if (_useTotalPageProgressPercentage)
+         {
+            _pageOverallPercentage = Math.Min(100, _previousPhasePercentage + percentage / _divisionFactor);
+            percentage = _pageOverallPercentage;
+         }
+
+         if (percentage != _lastPercentage)
+         {
+            _lastPercentage = percentage;
+            data.SetOperation(operation);
+            data.SetPercentage(percentage);
+            _callback(data);
+         }
+
+         if (data.Status == OcrProgressStatus.Abort)
+         {
+            SetStaticInstanceStatus(OcrProgressStatus.Abort);
+            return RECERR.RCERR_BREAK;
+         }
+
+         return RECERR.RCERR_OK;
+      }
+
+      public void BeginManualOperation(OcrProgressOperation operation, int minimumValue, int maximumValue)
+      {
+         throw new NotImplementedException();
+      }
+
+      public void EndManualOperation()
+      {
+         throw new NotImplementedException();
+      }
+   }
+}

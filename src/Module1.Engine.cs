@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using System.Xml;
+using System.Xml.XPath;
+using Leadtools.Forms.Ocr;
+using Leadtools.Forms.Ocr.Common;
+using Leadtools.Forms.Ocr.Professional.Internal;
+
+/// <summary>
+/// The engine's thunks into the native recognition engine: each one pushes one setting of the
+/// settings session sid. The zone XML members hand on to ZonesSerializer.
+/// </summary>
+internal partial class Module1
+{
+   internal static unsafe RECERR brz(ScanSoftHelper* engine, int sid, CHR_FILTER value)
+   {
+      return CoreMethods.RecSetValue(engine, sid, "Recognition.DefaultCharacterFilter", (int)value);
+   }
+
+   internal static unsafe RECERR bry(ScanSoftHelper* engine, int sid, int value)
+   {
+      return CoreMethods.RecSetValue(engine, sid, "Recognition.ForceSingleColumn", value);
+   }
+
+   internal static unsafe RECERR brx(ScanSoftHelper* engine, int sid, int value)
+   {
+      return CoreMethods.RecSetValue(engine, sid, "Recognition.DetectNonGriddedTable", value);
+   }
+
+   internal static unsafe RECERR brw(ScanSoftHelper* engine, int sid, int value)
+   {
+      return CoreMethods.RecSetValue(engine, sid, "Recognition.EnableMorFaxMode", value);
+   }
+
+   internal static unsafe RECERR brv(ScanSoftHelper* engine, int sid, RMTRADEOFF value)
+   {
+      return CoreMethods.RecSetValue(engine, sid, "Recognition.RecognitionModuleTradeoff", (int)value);
+   }
+
+   internal static unsafe RECERR brh(ScanSoftHelper* engine, int sid, IMG_CONVERSION value)
+   {
+      return CoreMethods.RecSetValue(engine, sid, "Recognition.PreProcessing.BinarizationMode", (int)value);
+   }
+
+   internal static unsafe RECERR boh(ScanSoftHelper* engine, int sid, IMG_INVERT value)
+   {
+      return CoreMethods.RecSetValue(engine, sid, "Recognition.PreProcessing.InvertMode", (int)value);
+   }
+
+   internal static unsafe RECERR boi(ScanSoftHelper* engine, int sid, IMG_ROTATE value)
+   {
+      return CoreMethods.RecSetValue(engine, sid, "Recognition.PreProcessing.RotationMode", (int)value);
+   }
+
+   internal static unsafe RECERR brg(ScanSoftHelper* engine, int sid, int value)
+   {
+      return CoreMethods.RecSetValue(engine, sid, "Recognition.PreProcessing.EnableDespeckleMode", value);
+   }
+
+   internal static unsafe RECERR brf(ScanSoftHelper* engine, int sid, int value)
+   {
+      return CoreMethods.RecSetValue(engine, sid, "Recognition.PreProcessing.Brightness", value);
+   }
+
+   internal static unsafe RECERR bre(ScanSoftHelper* engine, int sid, int value)
+   {
+      return CoreMethods.RecSetValue(engine, sid, "Recognition.PreProcessing.Threshold", value);
+   }
+
+   internal static void SaveZoneToXML(IOcrZoneCollection zones, OcrZone zone, XmlDocument doc, XmlElement element)
+   {
+      ZonesSerializer.WriteXml(zone, doc, element);
+   }
+
+   /// <summary>The zone's cells are also added to cells, which the callers attach to the zone.</summary>
+   internal static OcrZone LoadZoneFromXML(XPathNavigator navigator, List<OcrZoneCell> cells)
+   {
+      OcrZone zone = ZonesSerializer.ReadXml(navigator);
+      if (zone.Cells != null)
+         cells.AddRange(zone.Cells);
+      return zone;
+   }
+
+   /// <summary>
+   /// Fills the cells of a table zone into the writer's zone properties.
+   /// </summary>
+   internal static unsafe void CopyCellData(IOcrPage page, OcrZoneCell[] cells, _DOCWRTOCR_ZONE_PROPS* props)
+   {
+      throw new System.NotImplementedException();
+   }
+}

@@ -1,0 +1,136 @@
+// Stand-in for the native recognition engine's page, zone and table calls: pages keep their
+// images, zone lists and recognition results in RecPage.
+using System;
+using System.Collections.Generic;
+using Leadtools;
+using Leadtools.Forms.Ocr.Internal;
+using Leadtools.Forms.Ocr.Professional.Internal;
+
+namespace Leadtools.Forms.Ocr.Internal
+{
+   /// <summary>Opaque page handle.</summary>
+   public struct RECPAGESTRUCT { }
+
+   public enum IMAGEINDEX { ORIGINAL_IMAGE = 0, PREPROCESSED_IMAGE = 1 }
+   public enum RLSTYLE { UNDEF = 0, SOLID, DASH, DOT, DASHDOT }
+   public enum BORDERINDEX { NONE = -1, LEFT = 0, TOP, RIGHT, BOTTOM }
+
+   public static unsafe class imports
+   {
+      internal static RecPage Page(ScanSoftHelper* engine, RECPAGESTRUCT* page)
+      {
+         RecPage state = RecEngine.Find<RecPage>((long)page);
+         return state != null && state.Engine == CoreMethods.Engine(engine) ? state : null;
+      }
+
+      public static RECERR RemoveRecognitionResults(ScanSoftHelper* engine, RECPAGESTRUCT* page)
+      {
+         RecPage state = Page(engine, page);
+         if (state == null)
+            return RECERR.RCERR_PAGE_HANDLE_NOT_FOUND;
+
+         state.Letters.Clear();
+         state.Recognized = false;
+         return RECERR.RCERR_OK;
+      }
+
+      public static RECERR UpdateZoneFillMethods(ScanSoftHelper* engine, int sid, RECPAGESTRUCT* page, int flags)
+      {
+         throw new NotImplementedException();
+      }
+
+      public static RECERR MoveCellBorder(ScanSoftHelper* engine, RECPAGESTRUCT* page, IMAGEINDEX image, int zoneIndex, int cellIndex, BORDERINDEX border, tagPOINT point)
+      {
+         throw new NotImplementedException();
+      }
+
+      public static RECERR SetCellColor(ScanSoftHelper* engine, RECPAGESTRUCT* page, int zoneIndex, int cellIndex, int color)
+      {
+         throw new NotImplementedException();
+      }
+   }
+}
+
+namespace Leadtools.Forms.Ocr.Professional.Recognition.Internal
+{
+   public static unsafe class NativeMethods
+   {
+      /// <summary>Creates an engine page holding a copy of the image, for the settings session sid.</summary>
+      public static RECERR CreateRECPage(ScanSoftHelper* engine, int sid, RasterImage image, out RECPAGESTRUCT* page)
+      {
+         page = null;
+         RecEngine state = CoreMethods.Engine(engine);
+         if (state == null || state.GetSession(sid) == null)
+            return RECERR.RCERR_INVALID_HANDLE;
+         if (image.BitsPerPixel != 1 && image.BitsPerPixel != 8 && image.BitsPerPixel != 24 && image.BitsPerPixel != 32)
+            return RECERR.RCERR_UNSUPPORTED_BPP;
+
+         RecPage recPage = new RecPage();
+         recPage.Engine = state;
+         recPage.Sid = sid;
+         recPage.Original = image.Clone();
+         recPage.Processed = image.Clone();
+         page = (RECPAGESTRUCT*)RecEngine.Add(recPage);
+         return RECERR.RCERR_OK;
+      }
+
+      /// <summary>Fills the image information and up to 256 palette entries of one of the page's images.</summary>
+      public static RECERR GetRECPageInfo(ScanSoftHelper* engine, RECPAGESTRUCT* page, IMAGEINDEX index, IMG_INFO* info, tagRGBQUAD* palette, out int colors)
+      {
+         colors = 0;
+         RecPage state = imports.Page(engine, page);
+         if (state == null)
+            return RECERR.RCERR_PAGE_HANDLE_NOT_FOUND;
+
+         RasterImage image = index == IMAGEINDEX.PREPROCESSED_IMAGE ? state.Processed : state.Original;
+         info->Width = image.Width;
+         info->Height = image.Height;
+         info->BitsPerPixel = image.BitsPerPixel;
+         info->BytesPerLine = image.BytesPerLine;
+         info->xResolution = image.XResolution;
+         info->yResolution = image.YResolution;
+         if (image.Palette != null)
+         {
+            colors = image.Palette.Length / 3;
+            for (int i = 0; i < colors && i < 256; i++)
+            {
+               palette[i].rgbRed = image.Palette[3 * i];
+               palette[i].rgbGreen = image.Palette[3 * i + 1];
+               palette[i].rgbBlue = image.Palette[3 * i + 2];
+               palette[i].rgbReserved = 0;
+            }
+         }
+         return RECERR.RCERR_OK;
+      }
+
+      /// <summary>Returns a new copy of one of the page's images; the caller owns it.</summary>
+      public static RECERR GetRECPageImage(ScanSoftHelper* engine, RECPAGESTRUCT* page, IMAGEINDEX index, out RasterImage image)
+      {
+         image = null;
+         RecPage state = imports.Page(engine, page);
+         if (state == null)
+            return RECERR.RCERR_PAGE_HANDLE_NOT_FOUND;
+
+         image = (index == IMAGEINDEX.PREPROCESSED_IMAGE ? state.Processed : state.Original).Clone();
+         return RECERR.RCERR_OK;
+      }
+
+      /// <summary>Drops the page's recognition results before the page is deleted.</summary>
+      public static RECERR RemoveRECPage(ScanSoftHelper* engine, RECPAGESTRUCT* page)
+      {
+         return imports.RemoveRecognitionResults(engine, page);
+      }
+
+      public static RECERR DeleteRECPage(ScanSoftHelper* engine, RECPAGESTRUCT* page)
+      {
+         RecPage state = imports.Page(engine, page);
+         if (state == null)
+            return RECERR.RCERR_PAGE_HANDLE_NOT_FOUND;
+
+         state.Original.Dispose();
+         state.Processed.Dispose();
+         RecEngine.Remove((long)page);
+         return RECERR.RCERR_OK;
+      }
+   }
+}

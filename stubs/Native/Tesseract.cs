@@ -1,0 +1,67 @@
+// Stand-in recognizer: hands page and zone images on to Debian's tesseract command-line program.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+
+namespace Leadtools.Forms.Ocr.Professional.Internal
+{
+   internal static class Tesseract
+   {
+      /// <summary>Runs tesseract and returns its standard output; null when it cannot be run.</summary>
+      internal static string Run(params string[] arguments)
+      {
+         ProcessStartInfo info = new ProcessStartInfo("tesseract");
+         foreach (string argument in arguments)
+            info.ArgumentList.Add(argument);
+         info.RedirectStandardOutput = true;
+         info.RedirectStandardError = true;
+         info.UseShellExecute = false;
+         try
+         {
+            using (Process process = Process.Start(info))
+            {
+               System.Threading.Tasks.Task<string> error = process.StandardError.ReadToEndAsync();
+               string output = process.StandardOutput.ReadToEnd();
+               process.WaitForExit();
+               error.Wait();
+               // --list-langs writes its header to either stream, depending on the version.
+               return process.ExitCode == 0 ? error.Result + output : null;
+            }
+         }
+         catch (System.ComponentModel.Win32Exception)
+         {
+            return null;
+         }
+      }
+
+      /// <summary>The data folder tesseract uses when none is given.</summary>
+      internal static string DefaultDirectory()
+      {
+         string output = Run("--list-langs");
+         if (output != null)
+         {
+            int start = output.IndexOf('"');
+            int end = start < 0 ? -1 : output.IndexOf('"', start + 1);
+            if (end > start)
+               return output.Substring(start + 1, end - start - 1);
+         }
+
+         return AppContext.BaseDirectory;
+      }
+
+      internal static IEnumerable<string> ListLanguages(string directory)
+      {
+         string output = Run("--tessdata-dir", directory, "--list-langs");
+         if (output == null)
+            yield break;
+
+         foreach (string line in output.Split('\n'))
+         {
+            string name = line.Trim();
+            if (name.Length > 0 && !name.StartsWith("List of", StringComparison.Ordinal) && name != "osd")
+               yield return name;
+         }
+      }
+   }
+}
