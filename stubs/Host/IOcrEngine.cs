@@ -20,5 +20,6 @@ namespace Leadtools.Forms.Ocr
       IOcrDocumentManager DocumentManager { get; }
       IOcrAutoRecognizeManager AutoRecognizeManager { get; }
       string GetErrorCodeString(long code);
+      void Shutdown();
    }
 }

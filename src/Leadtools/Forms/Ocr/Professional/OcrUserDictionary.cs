@@ -222,9 +222,9 @@ namespace Leadtools.Forms.Ocr.Professional
 			if (open != _isOpen)
 			{
 				if (open)
-					throw new InvalidOperationException("Dictionary is already opened, call IOcrDictionary.Close first");
-				else
 					throw new InvalidOperationException("Dictionary is not opened, call IOcrDictionary.Open or IOcrDictionary.Create first");
+				else
+					throw new InvalidOperationException("Dictionary is already opened, call IOcrDictionary.Close first");
 			}
 		}
 
@@ -236,7 +236,7 @@ namespace Leadtools.Forms.Ocr.Professional
 				// a null name skips both checks and is accepted.
 				if (sectionName.Length > 15)
 				{
-					int length = 16;
+					int length = 15;
 					throw new ArgumentException("Section name exceeds the maximum number of characters allowed of " + length.ToString(), paramName);
 				}
 
