@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Xml;
 using System.Xml.XPath;
+using Leadtools;
 using Leadtools.Forms.Ocr;
 using Leadtools.Forms.Ocr.Common;
 using Leadtools.Forms.Ocr.Professional.Internal;
@@ -85,6 +86,16 @@ internal partial class Module1
    /// </summary>
    internal static unsafe void CopyCellData(IOcrPage page, OcrZoneCell[] cells, _DOCWRTOCR_ZONE_PROPS* props)
    {
-      throw new System.NotImplementedException();
+      int count = System.Math.Min(cells.Length, props->cellCapacity);
+      for (int i = 0; i < count; i++)
+      {
+         LeadRect rc = cells[i].Bounds.ToRectangle(page.DpiX, page.DpiY);
+         props->cells[i].left = rc.X;
+         props->cells[i].top = rc.Y;
+         props->cells[i].right = rc.X + rc.Width;
+         props->cells[i].bottom = rc.Y + rc.Height;
+         props->cells[i].backgroundColor = cells[i].BackgroundColor.ColorRef;
+      }
+      props->cellCount = count;
    }
 }

@@ -240,6 +240,27 @@ namespace Leadtools
       }
 
       /// <summary>
+      /// A new image with a copy of the pixels a bitmap handle describes.
+      /// </summary>
+      internal static RasterImage FromBitmapHandle(IntPtr handle)
+      {
+         int height = Marshal.ReadInt32(handle, HandleHeightOffset);
+         int bytesPerLine = Marshal.ReadInt32(handle, HandleBytesPerLineOffset);
+         byte[] data = new byte[bytesPerLine * height];
+         Marshal.Copy(Marshal.ReadIntPtr(handle, HandleDataOffset), data, 0, data.Length);
+
+         byte[] palette = null;
+         int colors = Marshal.ReadInt32(handle, HandlePaletteColorsOffset);
+         if (colors > 0)
+         {
+            palette = new byte[colors * 3];
+            Marshal.Copy(Marshal.ReadIntPtr(handle, HandlePaletteOffset), palette, 0, palette.Length);
+         }
+
+         return new RasterImage(Marshal.ReadInt32(handle, HandleWidthOffset), height, Marshal.ReadInt32(handle, HandleBitsPerPixelOffset), Marshal.ReadInt32(handle, HandleXResolutionOffset), Marshal.ReadInt32(handle, HandleYResolutionOffset), palette, data);
+      }
+
+      /// <summary>
       /// The luminance (0 = black, 255 = white) of a pixel; transparent pixels count as white.
       /// </summary>
       internal int GetGray(int x, int y)

@@ -118,10 +118,42 @@ public struct ZONE
    public int characterFilter;
 }
 
+/// <summary>
+/// One cell of a table zone, in pixels of the page image: its type, bounds, border line styles
+/// (RLSTYLE values), border widths in pixels and colours as 0x00BBGGRR.
+/// </summary>
+[StructLayout(LayoutKind.Sequential)]
+public struct CELL
+{
+   public int left;
+   public int top;
+   public int right;
+   public int bottom;
+   public int type;
+   public int leftStyle;
+   public int topStyle;
+   public int rightStyle;
+   public int bottomStyle;
+   public int leftWidth;
+   public int topWidth;
+   public int rightWidth;
+   public int bottomWidth;
+   public int backgroundColor;
+   public int leftColor;
+   public int topColor;
+   public int rightColor;
+   public int bottomColor;
+}
+
 /// <summary>One recognized character, in pixels of the page image.</summary>
 [StructLayout(LayoutKind.Sequential)]
 public struct LETTER
 {
+   /// <summary>Bit of info: the letter ends a word.</summary>
+   public const int END_OF_WORD = 1;
+   /// <summary>Bit of info: the letter ends a line.</summary>
+   public const int END_OF_LINE = 2;
+
    public char code;
    public int left;
    public int top;

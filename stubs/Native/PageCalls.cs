@@ -15,7 +15,7 @@ namespace Leadtools.Forms.Ocr.Internal
    public enum RLSTYLE { UNDEF = 0, SOLID, DASH, DOT, DASHDOT }
    public enum BORDERINDEX { NONE = -1, LEFT = 0, TOP, RIGHT, BOTTOM }
 
-   public static unsafe class imports
+   public static unsafe partial class imports
    {
       internal static RecPage Page(ScanSoftHelper* engine, RECPAGESTRUCT* page)
       {
@@ -34,9 +34,44 @@ namespace Leadtools.Forms.Ocr.Internal
          return RECERR.RCERR_OK;
       }
 
+      /// <summary>
+      /// Gives each zone whose fill method is Default the one its pixels on the original image
+      /// call for: Color when at least 1% of them are coloured, else Local. Other zones keep
+      /// theirs; flags is not used.
+      /// </summary>
       public static RECERR UpdateZoneFillMethods(ScanSoftHelper* engine, int sid, RECPAGESTRUCT* page, int flags)
       {
-         throw new NotImplementedException();
+         RecPage state = Page(engine, page);
+         if (state == null)
+            return RECERR.RCERR_PAGE_HANDLE_NOT_FOUND;
+         if (state.Engine.GetSession(sid) == null)
+            return RECERR.RCERR_INVALID_HANDLE;
+
+         using (SkiaSharp.SKBitmap bitmap = state.Original.ToSKBitmap())
+         {
+            for (int i = 0; i < state.Zones.Count; i++)
+            {
+               ZONE zone = state.Zones[i];
+               if (zone.fillMethod != (int)OcrZoneFillMethod.Default)
+                  continue;
+
+               int pixels = 0, colored = 0;
+               for (int y = Math.Max(zone.top, 0); y < Math.Min(zone.bottom, bitmap.Height); y++)
+               {
+                  for (int x = Math.Max(zone.left, 0); x < Math.Min(zone.right, bitmap.Width); x++)
+                  {
+                     SkiaSharp.SKColor color = bitmap.GetPixel(x, y);
+                     pixels++;
+                     if (Math.Max(color.Red, Math.Max(color.Green, color.Blue)) - Math.Min(color.Red, Math.Min(color.Green, color.Blue)) > 64)
+                        colored++;
+                  }
+               }
+
+               zone.fillMethod = (int)(colored * 100 >= pixels && colored > 0 ? OcrZoneFillMethod.Color : OcrZoneFillMethod.Local);
+               state.Zones[i] = zone;
+            }
+         }
+         return RECERR.RCERR_OK;
       }
 
       public static RECERR MoveCellBorder(ScanSoftHelper* engine, RECPAGESTRUCT* page, IMAGEINDEX image, int zoneIndex, int cellIndex, BORDERINDEX border, tagPOINT point)

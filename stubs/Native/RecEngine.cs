@@ -36,6 +36,8 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       internal RasterImage Original;
       internal RasterImage Processed;
       internal List<ZONE> Zones = new List<ZONE>();
+      /// <summary>The cells of each zone, in step with Zones (an empty array for a zone without cells).</summary>
+      internal List<CELL[]> ZoneCells = new List<CELL[]>();
       internal List<LETTER> Letters = new List<LETTER>();
       internal bool Recognized;
    }

@@ -3,6 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using Leadtools;
+using Leadtools.Codecs;
 
 namespace Leadtools.Forms.Ocr.Professional.Internal
 {
@@ -32,6 +35,36 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          catch (System.ComponentModel.Win32Exception)
          {
             return null;
+         }
+      }
+
+      /// <summary>
+      /// Runs tesseract on the image, saved as a PNG for the run, with the given options and those
+      /// of the languages the engine has, and returns its tsv table; null when it cannot be run.
+      /// The table may follow tesseract's messages.
+      /// </summary>
+      internal static string RunTsv(RecEngine engine, RasterImage image, LANGUAGES[] languages, params string[] options)
+      {
+         string png = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+         try
+         {
+            using (RasterCodecs codecs = new RasterCodecs())
+               codecs.Save(image, png, RasterImageFormat.Png, 0);
+
+            List<string> arguments = new List<string> { "--tessdata-dir", engine.Directory, png, "stdout" };
+            arguments.AddRange(options);
+            string codes = string.Join("+", (languages ?? new LANGUAGES[0]).Select(RecEngine.GetRecognizerLanguage).Where(code => code != null && engine.Languages.Contains(code)).Distinct());
+            if (codes.Length > 0)
+            {
+               arguments.Add("-l");
+               arguments.Add(codes);
+            }
+            arguments.Add("tsv");
+            return Run(arguments.ToArray());
+         }
+         finally
+         {
+            File.Delete(png);
          }
       }
 

@@ -29,7 +29,10 @@ public struct _DOCWRTOCR_CELL_PROPS
    public int backgroundColor;
 }
 
-/// <summary>A zone: type code and bounds in pixels, then the cells of a table zone.</summary>
+/// <summary>
+/// A zone: type code and bounds in pixels, then the cells of a table zone, written into the
+/// writer's cells buffer of cellCapacity entries.
+/// </summary>
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct _DOCWRTOCR_ZONE_PROPS
 {
@@ -39,5 +42,6 @@ public unsafe struct _DOCWRTOCR_ZONE_PROPS
    public int right;
    public int bottom;
    public int cellCount;
+   public int cellCapacity;
    public _DOCWRTOCR_CELL_PROPS* cells;
 }

@@ -16,7 +16,7 @@ namespace Leadtools.Forms.Ocr.Common
    /// <summary>
    /// File layout: the root element holds one or more zones elements, each with an optional
    /// PageNumber attribute. Each zones element holds zone elements with a Values list and an
-   /// optional Cells list of cell elements.
+   /// optional cells list of cell elements (older files name it Cells).
    /// </summary>
    internal static class ZonesSerializer
    {
@@ -46,7 +46,8 @@ namespace Leadtools.Forms.Ocr.Common
       private static string _omrStateName = "OmrState";
       private static string _omrConfidenceName = "OmrConfidence";
 
-      private static string _cellsXmlName = "Cells";
+      private static string _cellsXmlName = "cells";
+      private static string _cellsXmlNameOld = "Cells";
       private static string _cellXmlName = "cell";
 
       private static string _cellTypeName = "CellType";
@@ -65,9 +66,9 @@ namespace Leadtools.Forms.Ocr.Common
       private static string _bottomBorderColorName = "BottomBorderColor";
 
       /// <summary>
-      /// Rewrites the zones of one page inside an existing zones file and leaves every other page
-      /// as it is. The file or stream must already hold a document with the root element. When
-      /// fileName is not null it is used and the stream is ignored.
+      /// Rewrites the zones of one page inside a zones file and leaves every other page as it is.
+      /// A missing file or an empty stream starts a new document; a stream is read and rewritten
+      /// from its start. When fileName is not null it is used and the stream is ignored.
       /// </summary>
       public static void Save(string fileName, Stream stream, IOcrZoneCollection zones, int pageNumber)
       {
@@ -77,12 +78,16 @@ namespace Leadtools.Forms.Ocr.Common
 
          if (fileName != null)
          {
-            document.Load(fileName);
+            if (File.Exists(fileName))
+               document.Load(fileName);
          }
-         else
+         else if (stream.Length > 0)
          {
+            stream.Position = 0;
             document.Load(stream);
          }
+         if (document.DocumentElement == null)
+            document.AppendChild(document.CreateElement(_rootXmlName));
  
          // The match is on the attribute's text, so PageNumber="3" matches page 3 but "03" does
          // not. Only the first match is replaced.
@@ -124,6 +129,8 @@ namespace Leadtools.Forms.Ocr.Common
          }
          else
          {
+            stream.Position = 0;
+            stream.SetLength(0);
             document.Save(stream);
          }
       }
@@ -365,11 +372,11 @@ namespace Leadtools.Forms.Ocr.Common
                   // later ones are skipped.
                   if ( !retZones.ContainsKey(pageNumber) )
                   {
-                     if (pageNumber >=0 && pageNumber <= ocrDocument.Pages.Count)
+                     if (pageNumber >= 1 && pageNumber <= ocrDocument.Pages.Count)
                      {
                         // PageNumber in the file is 1-based and the page collection is 0-based, so
-                        // PageNumber="3" maps to Pages[2]. Numbers above the page count are
-                        // skipped by the check above.
+                        // PageNumber="3" maps to Pages[2]. Numbers outside 1 to the page count
+                        // are skipped by the check above.
                         var page = ocrDocument.Pages[pageNumber-1] as OcrPage;
                         
                         // The page's existing zones are cleared before reading, even when the file
@@ -469,7 +476,7 @@ namespace Leadtools.Forms.Ocr.Common
 
       /// <summary>
       /// Each setting is written as a Value element keyed by name. The reader matches by key, so
-      /// the order of Value elements does not matter. The Cells element is written only when the
+      /// the order of Value elements does not matter. The cells element is written only when the
       /// zone has at least one cell.
       /// </summary>
       internal static void WriteXml(OcrZone zone, XmlDocument document, XmlElement element)
@@ -620,8 +627,9 @@ namespace Leadtools.Forms.Ocr.Common
             }
          }
 
-         // The path is relative to the zone element, so only that zone's own cells are read.
-         XPathNodeIterator cellsIterator = navigator.Select(string.Format(CultureInfo.InvariantCulture, "{0}/{1}", _cellsXmlName, _cellXmlName));
+         // The path is relative to the zone element, so only that zone's own cells are read, under
+         // the current or the old element name.
+         XPathNodeIterator cellsIterator = navigator.Select(string.Format(CultureInfo.InvariantCulture, "{0}/{2} | {1}/{2}", _cellsXmlName, _cellsXmlNameOld, _cellXmlName));
          if (cellsIterator != null)
          {
             if (cellsIterator.MoveNext())

@@ -284,8 +284,14 @@ namespace Leadtools.Forms.Ocr.Professional
          ZonesHelper.UpdateAllZonesFromEngine(owner.Owner.Owner.MyEngine, owner.HPage, _list, _owner.DpiX, _owner.DpiY, LogicalUnit.Pixel);
       }
 
+      /// <summary>
+      /// Throws InvalidOperationException when the engine page does not hold the zones of this
+      /// collection.
+      /// </summary>
       internal void CheckAgainstEngineZones()
       {
+         OcrPage owner = _owner;
+         ZonesHelper.CheckZones(owner.Owner.Owner.MyEngine, owner.HPage, _list, owner.DpiX, owner.DpiY);
       }
 
       /// <summary>

@@ -18,6 +18,7 @@ namespace Leadtools.Forms.Ocr.Professional
       /// </summary>
       private static readonly OcrZoneType[] _supportedZoneTypes = {
                                                                      OcrZoneType.Text,
+                                                                     OcrZoneType.Table,
                                                                      OcrZoneType.Picture,
                                                                      OcrZoneType.Ignore,
                                                                      OcrZoneType.PeformanceSheet,

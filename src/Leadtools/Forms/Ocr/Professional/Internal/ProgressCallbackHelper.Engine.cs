@@ -82,14 +82,31 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          return RECERR.RCERR_OK;
       }
 
+      /// <summary>
+      /// Reports an operation the managed code drives itself, such as an export: it starts at
+      /// minimumValue, and EndManualOperation reports maximumValue.
+      /// </summary>
       public void BeginManualOperation(OcrProgressOperation operation, int minimumValue, int maximumValue)
       {
-         throw new NotImplementedException();
+         _manualMinimumValue = minimumValue;
+         _manualMaximumValue = maximumValue;
+         OcrProgressData data = _data;
+         if (_callback != null && data != null)
+         {
+            data.SetOperation(operation);
+            data.SetPercentage(_manualMinimumValue);
+            _callback(data);
+         }
       }
 
       public void EndManualOperation()
       {
-         throw new NotImplementedException();
+         OcrProgressData data = _data;
+         if (_callback != null && data != null)
+         {
+            data.SetPercentage(_manualMaximumValue);
+            _callback(data);
+         }
       }
    }
 }

@@ -1,0 +1,175 @@
+// Stand-in recognizer: each text zone of an engine page is cut from the page's processed image,
+// handed on to tesseract, and its words become the engine's letters, in pixels of the page.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using Leadtools;
+using Leadtools.Forms.Ocr;
+using SkiaSharp;
+
+namespace Leadtools.Forms.Ocr.Professional.Internal
+{
+   internal static class TesseractRecognition
+   {
+      /// <summary>The process number recognition reports to the progress procedure.</summary>
+      private const int RecognitionProcess = 2;
+
+      /// <summary>
+      /// Recognizes the page's zones in order. Progress goes from 0 to 100 as the zones are done;
+      /// zones that hold no text (graphic, picture, ignore) count but give no letters.
+      /// </summary>
+      internal static unsafe RECERR Recognize(RecPage page, RecSession session, out List<LETTER> letters)
+      {
+         letters = new List<LETTER>();
+         ZONE[] zones;
+         object languages;
+         RECPROGRESSPROC progress;
+         IntPtr context;
+         lock (RecEngine.Sync)
+         {
+            zones = page.Zones.ToArray();
+            session.Values.TryGetValue("Languages", out languages);
+            progress = session.ProgressProc;
+            context = session.ProgressContext;
+         }
+
+         if (!Report(progress, context, 0))
+            return RECERR.RCERR_BREAK;
+
+         using (SKBitmap bitmap = page.Processed.ToSKBitmap())
+         {
+            for (int index = 0; index < zones.Length; index++)
+            {
+               if (HoldsText(zones[index]))
+               {
+                  RECERR ret = RecognizeZone(page, bitmap, index, zones[index], languages as LANGUAGES[], letters);
+                  if (ret != RECERR.RCERR_OK)
+                     return ret;
+               }
+
+               if (!Report(progress, context, (index + 1) * 100 / zones.Length))
+                  return RECERR.RCERR_BREAK;
+            }
+         }
+
+         if (zones.Length == 0 && !Report(progress, context, 100))
+            return RECERR.RCERR_BREAK;
+
+         return RECERR.RCERR_OK;
+      }
+
+      private static bool HoldsText(ZONE zone)
+      {
+         OcrZoneType type = (OcrZoneType)zone.type;
+         return type != OcrZoneType.Graphic && type != OcrZoneType.Picture && type != OcrZoneType.Ignore;
+      }
+
+      private static unsafe bool Report(RECPROGRESSPROC progress, IntPtr context, int percent)
+      {
+         if (progress == null)
+            return true;
+
+         PROGRESSMONITOR monitor = new PROGRESSMONITOR();
+         monitor.process = RecognitionProcess;
+         monitor.percent = percent;
+         return progress(&monitor, (void*)context) == RECERR.RCERR_OK;
+      }
+
+      /// <summary>
+      /// Runs tesseract on the zone's part of the page and adds its words, each word's box split
+      /// evenly among its characters.
+      /// </summary>
+      private static RECERR RecognizeZone(RecPage page, SKBitmap bitmap, int zoneIndex, ZONE zone, LANGUAGES[] languages, List<LETTER> letters)
+      {
+         int left = Math.Max(0, zone.left);
+         int top = Math.Max(0, zone.top);
+         int right = Math.Min(bitmap.Width, zone.right);
+         int bottom = Math.Min(bitmap.Height, zone.bottom);
+         if (right <= left || bottom <= top)
+            return RECERR.RCERR_OK;
+
+         string output;
+         using (SKBitmap part = new SKBitmap())
+         {
+            if (!bitmap.ExtractSubset(part, SKRectI.Create(left, top, right - left, bottom - top)))
+               return RECERR.RCERR_GENERAL;
+
+            int dpi = Math.Max(70, page.Processed.XResolution);
+            using (RasterImage image = RasterImage.FromSKBitmap(part, 24, page.Processed.XResolution, page.Processed.YResolution))
+               output = Tesseract.RunTsv(page.Engine, image, languages, "--psm", "6", "--dpi", dpi.ToString(CultureInfo.InvariantCulture));
+         }
+
+         if (output == null)
+            return RECERR.RCERR_GENERAL;
+
+         AddWords(output, zoneIndex, left, top, letters);
+         return RECERR.RCERR_OK;
+      }
+
+      /// <summary>
+      /// Reads the word rows (level 5) of tesseract's tsv output. The last word of each line gets
+      /// the end-of-line bit as well.
+      /// </summary>
+      private static void AddWords(string tsv, int zoneIndex, int offsetX, int offsetY, List<LETTER> letters)
+      {
+         bool header = false;
+         string lastLine = null;
+         int lastWordEnd = -1;
+         foreach (string row in tsv.Split('\n'))
+         {
+            // The output may begin with tesseract's messages; the table starts at its header.
+            if (!header)
+            {
+               header = row.StartsWith("level\t", StringComparison.Ordinal);
+               continue;
+            }
+
+            string[] columns = row.TrimEnd('\r').Split('\t');
+            if (columns.Length < 12 || columns[0] != "5")
+               continue;
+
+            string text = columns[11].Trim();
+            if (text.Length == 0)
+               continue;
+
+            // Block, paragraph and line numbers together name the line.
+            string line = columns[2] + "." + columns[3] + "." + columns[4];
+            if (lastWordEnd >= 0 && line != lastLine)
+               MarkEndOfLine(letters, lastWordEnd);
+
+            int left = offsetX + int.Parse(columns[6], CultureInfo.InvariantCulture);
+            int top = offsetY + int.Parse(columns[7], CultureInfo.InvariantCulture);
+            int width = int.Parse(columns[8], CultureInfo.InvariantCulture);
+            int height = int.Parse(columns[9], CultureInfo.InvariantCulture);
+            int confidence = Math.Max(0, Math.Min(100, (int)Math.Round(double.Parse(columns[10], CultureInfo.InvariantCulture))));
+            for (int i = 0; i < text.Length; i++)
+            {
+               LETTER letter = new LETTER();
+               letter.code = text[i];
+               letter.left = left + i * width / text.Length;
+               letter.top = top;
+               letter.width = left + (i + 1) * width / text.Length - letter.left;
+               letter.height = height;
+               letter.confidence = confidence;
+               letter.wordConfidence = confidence;
+               letter.info = i == text.Length - 1 ? LETTER.END_OF_WORD : 0;
+               letter.zone = zoneIndex;
+               letters.Add(letter);
+            }
+
+            lastLine = line;
+            lastWordEnd = letters.Count - 1;
+         }
+
+         if (lastWordEnd >= 0)
+            MarkEndOfLine(letters, lastWordEnd);
+      }
+
+      private static void MarkEndOfLine(List<LETTER> letters, int index)
+      {
+         LETTER letter = letters[index];
+         letter.info |= LETTER.END_OF_LINE;
+         letters[index] = letter;
+      }
+   }
+}
