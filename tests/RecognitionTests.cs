@@ -17,7 +17,7 @@ namespace Ocr.Tests
       private const OcrXmlOutputOptions All = OcrXmlOutputOptions.Words | OcrXmlOutputOptions.Characters;
 
       /// <summary>Two printed lines at 300 DPI; the second one lies between y 400 and 560.</summary>
-      private static IOcrPage AddTwoLinePage(IOcrDocument document)
+      internal static IOcrPage AddTwoLinePage(IOcrDocument document, string first = "HELLO WORLD", string second = "OCR 2026")
       {
          using (SKBitmap bitmap = new SKBitmap(1600, 700))
          using (SKCanvas canvas = new SKCanvas(bitmap))
@@ -26,8 +26,8 @@ namespace Ocr.Tests
          using (SKPaint paint = new SKPaint { Color = SKColors.Black, IsAntialias = true })
          {
             canvas.Clear(SKColors.White);
-            canvas.DrawText("HELLO WORLD", 100, 250, font, paint);
-            canvas.DrawText("OCR 2026", 100, 520, font, paint);
+            canvas.DrawText(first, 100, 250, font, paint);
+            canvas.DrawText(second, 100, 520, font, paint);
             using (RasterImage image = RasterImage.FromSKBitmap(bitmap, 24, 300, 300))
                return document.Pages.Add(image, null);
          }

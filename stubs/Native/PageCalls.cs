@@ -88,7 +88,7 @@ namespace Leadtools.Forms.Ocr.Internal
 
 namespace Leadtools.Forms.Ocr.Professional.Recognition.Internal
 {
-   public static unsafe class NativeMethods
+   public static unsafe partial class NativeMethods
    {
       /// <summary>Creates an engine page holding a copy of the image, for the settings session sid.</summary>
       public static RECERR CreateRECPage(ScanSoftHelper* engine, int sid, RasterImage image, out RECPAGESTRUCT* page)

@@ -233,7 +233,7 @@ namespace Leadtools.Forms.DocumentWriters
       /// One PDF page per page, in points; the page image (when there is one) and the table cells
       /// under the words, each word drawn at its place in a size that fits its box.
       /// </summary>
-      private static void WritePdf(string fileName, List<DocumentWriterPage> pages, List<RasterImage> images)
+      internal static void WritePdf(string fileName, List<DocumentWriterPage> pages, List<RasterImage> images)
       {
          if (GlobalFontSettings.FontResolver == null)
             GlobalFontSettings.FontResolver = new DejaVuFontResolver();
