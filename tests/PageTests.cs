@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Leadtools;
 using Leadtools.Codecs;
+using Leadtools.Forms;
 using Leadtools.Forms.Ocr;
 using Leadtools.Forms.Ocr.Professional;
 using Leadtools.Forms.Ocr.Professional.Internal;
@@ -60,8 +61,10 @@ namespace Ocr.Tests
                using (RasterImage thumbnail = second.CreateThumbnail(60, 24))
                   Assert.Equal(new[] { 60, 24, 24 }, new[] { thumbnail.Width, thumbnail.Height, thumbnail.BitsPerPixel });
 
+               first.Zones.Add(new OcrZone { Bounds = new LogicalRectangle(0, 0, 50, 50, LogicalUnit.Pixel), ZoneType = OcrZoneType.Text });
                first.SetRasterImage(memory);
                Assert.Equal(300, first.Width);
+               Assert.Empty(first.Zones);
                Assert.Equal(before + 2, EnginePages());
 
                document.Pages.RemoveAt(0);

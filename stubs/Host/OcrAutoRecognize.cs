@@ -1,13 +1,45 @@
 // Stands in for the host framework's auto-recognize manager interface, job, job data, job events and job errors.
 using System;
+using System.Collections.Generic;
 
 namespace Leadtools.Forms.Ocr
 {
    /// <summary>
-   /// No members yet: the engine's own auto-recognize manager is written in a later issue.
+   /// Runs jobs that recognize the pages of an image file into a document: each page is loaded,
+   /// preprocessed with the commands, zoned (from the job's zones file, else automatically),
+   /// recognized and saved.
    /// </summary>
    public interface IOcrAutoRecognizeManager
    {
+      OcrAutoRecognizeJob CreateJob(OcrAutoRecognizeJobData jobData);
+      OcrAutoRecognizeManagerJobStatus RunJob(OcrAutoRecognizeJob job, OcrProgressCallback callback);
+
+      /// <summary>
+      /// Starts the job on a thread-pool thread and returns; RunJobCompleted tells when it is done.
+      /// </summary>
+      void RunJobAsync(OcrAutoRecognizeJob job, OcrProgressCallback callback);
+
+      /// <summary>
+      /// Stops every running job at its next step.
+      /// </summary>
+      void AbortAllJobs();
+
+      /// <summary>
+      /// How many pages of one job are worked on at the same time; 1 (the default) works on them
+      /// one after the other on the thread that runs the job.
+      /// </summary>
+      int MaximumThreadsPerJob { get; set; }
+
+      OcrAutoRecognizeManagerJobErrorMode JobErrorMode { get; set; }
+      IList<OcrAutoPreprocessPageCommand> PreprocessPageCommands { get; }
+
+      /// <summary>
+      /// Raised before and after each step of each page; a handler that sets Status to Abort or
+      /// Failed stops the job.
+      /// </summary>
+      event EventHandler<OcrAutoRecognizeJobOperationEventArgs> JobOperation;
+
+      event EventHandler<OcrAutoRecognizeRunJobCompletedEventArgs> RunJobCompleted;
    }
 
    /// <summary>
@@ -66,10 +98,21 @@ namespace Leadtools.Forms.Ocr
 
          AutoRecognizeManager = autoRecognizeManager;
          JobData = jobData;
+         Errors = new List<OcrAutoRecognizeManagerJobError>();
       }
 
       public IOcrAutoRecognizeManager AutoRecognizeManager { get; private set; }
       public OcrAutoRecognizeJobData JobData { get; private set; }
+
+      /// <summary>
+      /// The status of the job's last run, set by the manager running it.
+      /// </summary>
+      public OcrAutoRecognizeManagerJobStatus JobStatus { get; set; }
+
+      /// <summary>
+      /// The errors of the job's last run, page by page, filled by the manager running it.
+      /// </summary>
+      public IList<OcrAutoRecognizeManagerJobError> Errors { get; private set; }
 
       public OcrAutoRecognizeJobOperationEventArgs NewPrepareDocumentEventArgs(bool postOperation, IOcrDocument document)
       {
@@ -143,6 +186,22 @@ namespace Leadtools.Forms.Ocr
       public string LtdFileName { get; private set; }
 
       public OcrAutoRecognizeManagerJobStatus Status { get; set; }
+   }
+
+   /// <summary>
+   /// Data of the event raised when a job run with RunJobAsync is done: Error is the exception
+   /// that stopped the run, or null; the job holds its status and page errors.
+   /// </summary>
+   public class OcrAutoRecognizeRunJobCompletedEventArgs : EventArgs
+   {
+      public OcrAutoRecognizeRunJobCompletedEventArgs(OcrAutoRecognizeJob job, Exception error)
+      {
+         Job = job;
+         Error = error;
+      }
+
+      public OcrAutoRecognizeJob Job { get; private set; }
+      public Exception Error { get; private set; }
    }
 
    public class OcrAutoRecognizeManagerJobError

@@ -1,6 +1,8 @@
-// Stand-in for the host codecs: loads and saves PNG, BMP and JPEG files (decoding with SkiaSharp).
+// Stand-in for the host codecs: loads and saves PNG, BMP and JPEG files (decoding with SkiaSharp)
+// and loads the pages of TIFF files (with LibTiff.Net).
 using System;
 using System.IO;
+using BitMiracle.LibTiff.Classic;
 using SkiaSharp;
 
 namespace Leadtools.Codecs
@@ -19,8 +21,9 @@ namespace Leadtools.Codecs
 
    /// <summary>
    /// Loads images as 24 bits per pixel, as 8 bits (grayscale) when the file is grayscale, and as
-   /// 1 bit when the file is a 1-bit PNG or BMP. The file's resolution is kept where the file
-   /// gives one (PNG pHYs, BMP header, JPEG JFIF density), otherwise it is 96.
+   /// 1 bit when the file is a 1-bit PNG, BMP or TIFF page. The file's resolution is kept where
+   /// the file gives one (PNG pHYs, BMP header, JPEG JFIF density, TIFF resolution tags),
+   /// otherwise it is 96.
    /// </summary>
    public class RasterCodecs : IDisposable
    {
@@ -89,7 +92,7 @@ namespace Leadtools.Codecs
             case RasterImageFormat.Jpeg:
                return 1;
             case RasterImageFormat.Tif:
-               return GetTiffPageCount(File.ReadAllBytes(fileName));
+               return GetTiffPageCount(File.ReadAllBytes(fileName), "The file '" + fileName + "'");
             default:
                throw UnsupportedFormat("The file '" + fileName + "'", format);
          }
@@ -137,7 +140,7 @@ namespace Leadtools.Codecs
                image = DecodeSinglePage(bytes, format, source);
                break;
             case RasterImageFormat.Tif:
-               image = LoadTiffPage(bytes, pageNumber);
+               image = LoadTiffPage(bytes, pageNumber, source);
                break;
             default:
                throw UnsupportedFormat(source, format);
@@ -175,15 +178,96 @@ namespace Leadtools.Codecs
          }
       }
 
-      // Multi-page TIFF goes here: page count and decoding of one page.
-      private static int GetTiffPageCount(byte[] bytes)
+      /// <summary>
+      /// The number of pages (image directories) of a TIFF file.
+      /// </summary>
+      private static int GetTiffPageCount(byte[] bytes, string source)
       {
-         throw new NotSupportedException("TIFF files are not supported yet; PNG, BMP and JPEG files can be loaded.");
+         using (Tiff tiff = OpenTiff(bytes, source))
+         {
+            return tiff.NumberOfDirectories();
+         }
       }
 
-      private static RasterImage LoadTiffPage(byte[] bytes, int pageNumber)
+      /// <summary>
+      /// Decodes one page of a TIFF file: 1 bit when the page is bilevel, 8 bits when it is gray,
+      /// 24 otherwise. The resolution is the page's own (inches or centimetres), else 96.
+      /// </summary>
+      private static RasterImage LoadTiffPage(byte[] bytes, int pageNumber, string source)
       {
-         throw new NotSupportedException("TIFF files are not supported yet; PNG, BMP and JPEG files can be loaded.");
+         using (Tiff tiff = OpenTiff(bytes, source))
+         {
+            int pageCount = tiff.NumberOfDirectories();
+            if (pageNumber > pageCount)
+               throw new ArgumentOutOfRangeException(nameof(pageNumber), pageNumber, source + " has only " + pageCount + " page(s).");
+            if (!tiff.SetDirectory((short)(pageNumber - 1)))
+               throw new InvalidDataException(source + " has a damaged page " + pageNumber + ".");
+
+            int width = tiff.GetField(TiffTag.IMAGEWIDTH)[0].ToInt();
+            int height = tiff.GetField(TiffTag.IMAGELENGTH)[0].ToInt();
+            int[] raster = new int[width * height];
+            if (!tiff.ReadRGBAImageOriented(width, height, raster, Orientation.TOPLEFT))
+               throw new InvalidDataException(source + " page " + pageNumber + " could not be decoded as TIFF.");
+
+            int samples = tiff.GetFieldDefaulted(TiffTag.SAMPLESPERPIXEL)[0].ToInt();
+            int bitsPerSample = tiff.GetFieldDefaulted(TiffTag.BITSPERSAMPLE)[0].ToInt();
+            FieldValue[] photometric = tiff.GetField(TiffTag.PHOTOMETRIC);
+            bool gray = samples == 1 && (photometric == null || (Photometric)photometric[0].ToInt() != Photometric.PALETTE);
+            int bitsPerPixel = gray && bitsPerSample == 1 ? 1 : gray ? 8 : 24;
+
+            int xResolution = TiffResolution(tiff, TiffTag.XRESOLUTION);
+            int yResolution = TiffResolution(tiff, TiffTag.YRESOLUTION);
+            if (xResolution <= 0 || yResolution <= 0)
+            {
+               xResolution = DefaultResolution;
+               yResolution = DefaultResolution;
+            }
+
+            SKImageInfo info = new SKImageInfo(width, height, SKColorType.Bgra8888, SKAlphaType.Unpremul);
+            using (SKBitmap bitmap = new SKBitmap(info))
+            {
+               byte[] row = new byte[4 * width];
+               IntPtr pixels = bitmap.GetPixels();
+               for (int y = 0; y < height; y++)
+               {
+                  for (int x = 0, o = 0; x < width; x++, o += 4)
+                  {
+                     int abgr = raster[y * width + x];
+                     row[o] = (byte)Tiff.GetB(abgr);
+                     row[o + 1] = (byte)Tiff.GetG(abgr);
+                     row[o + 2] = (byte)Tiff.GetR(abgr);
+                     row[o + 3] = (byte)Tiff.GetA(abgr);
+                  }
+                  System.Runtime.InteropServices.Marshal.Copy(row, 0, pixels + y * bitmap.RowBytes, row.Length);
+               }
+               bitmap.NotifyPixelsChanged();
+               return RasterImage.FromSKBitmap(bitmap, bitsPerPixel, xResolution, yResolution);
+            }
+         }
+      }
+
+      private static Tiff OpenTiff(byte[] bytes, string source)
+      {
+         Tiff tiff = Tiff.ClientOpen(source, "r", new MemoryStream(bytes, false), new TiffStream());
+         if (tiff == null)
+            throw new InvalidDataException(source + " is a damaged or unsupported TIFF image.");
+         return tiff;
+      }
+
+      /// <summary>
+      /// The page's resolution in dots per inch, or 0 when it states none.
+      /// </summary>
+      private static int TiffResolution(Tiff tiff, TiffTag tag)
+      {
+         FieldValue[] value = tiff.GetField(tag);
+         if (value == null)
+            return 0;
+         FieldValue[] unit = tiff.GetFieldDefaulted(TiffTag.RESOLUTIONUNIT);
+         ResUnit resolutionUnit = unit == null ? ResUnit.INCH : (ResUnit)unit[0].ToInt();
+         if (resolutionUnit == ResUnit.NONE)
+            return 0;
+         double scale = resolutionUnit == ResUnit.CENTIMETER ? 2.54 : 1.0;
+         return (int)Math.Round(value[0].ToFloat() * scale);
       }
 
       private static byte[] Encode(RasterImage image, RasterImageFormat format, int bitsPerPixel)
@@ -263,8 +347,8 @@ namespace Leadtools.Codecs
       private static Exception UnsupportedFormat(string source, RasterImageFormat format)
       {
          if (format == RasterImageFormat.Unknown)
-            return new NotSupportedException(source + " is not in a known image format; PNG, BMP and JPEG files can be loaded.");
-         return new NotSupportedException(source + " is a " + format + " image, which is not supported; PNG, BMP and JPEG files can be loaded.");
+            return new NotSupportedException(source + " is not in a known image format; PNG, BMP, JPEG and TIFF files can be loaded.");
+         return new NotSupportedException(source + " is a " + format + " image, which is not supported; PNG, BMP, JPEG and TIFF files can be loaded.");
       }
 
       private static void CheckFile(string fileName)

@@ -74,14 +74,73 @@ namespace Leadtools.Forms.Ocr.Internal
          return RECERR.RCERR_OK;
       }
 
+      /// <summary>
+      /// Moves one border of a cell to the point's x (left and right) or y (top and bottom), in
+      /// pixels of the page image: the border is the line the cell shares with the cells beside it
+      /// along that side, so their facing borders move with it. A bad cell index, no border, or a
+      /// move that leaves the zone or empties a cell is refused.
+      /// </summary>
       public static RECERR MoveCellBorder(ScanSoftHelper* engine, RECPAGESTRUCT* page, IMAGEINDEX image, int zoneIndex, int cellIndex, BORDERINDEX border, tagPOINT point)
       {
-         throw new NotImplementedException();
+         RecPage state = Page(engine, page);
+         if (state == null)
+            return RECERR.RCERR_PAGE_HANDLE_NOT_FOUND;
+         if (zoneIndex < 0 || zoneIndex >= state.Zones.Count)
+            return RECERR.RCERR_INVALID_ZONE_INDEX;
+         CELL[] cells = (CELL[])state.ZoneCells[zoneIndex].Clone();
+         if (cellIndex < 0 || cellIndex >= cells.Length || border == BORDERINDEX.NONE || (image != IMAGEINDEX.ORIGINAL_IMAGE && image != IMAGEINDEX.PREPROCESSED_IMAGE))
+            return RECERR.RCERR_INVALID_PARAMETERS;
+
+         ZONE zone = state.Zones[zoneIndex];
+         bool vertical = border == BORDERINDEX.LEFT || border == BORDERINDEX.RIGHT;
+         int position = vertical ? point.x : point.y;
+         if (position < (vertical ? zone.left : zone.top) || position > (vertical ? zone.right : zone.bottom))
+            return RECERR.RCERR_INVALID_PARAMETERS;
+
+         CELL cell = cells[cellIndex];
+         int old = border == BORDERINDEX.LEFT ? cell.left : border == BORDERINDEX.TOP ? cell.top : border == BORDERINDEX.RIGHT ? cell.right : cell.bottom;
+         for (int i = 0; i < cells.Length; i++)
+         {
+            // A cell shares the border when it overlaps the moved cell along the border's length.
+            bool along = vertical ? cells[i].top < cell.bottom && cells[i].bottom > cell.top : cells[i].left < cell.right && cells[i].right > cell.left;
+            if (!along)
+               continue;
+
+            if (vertical)
+            {
+               if (cells[i].left == old)
+                  cells[i].left = position;
+               if (cells[i].right == old)
+                  cells[i].right = position;
+            }
+            else
+            {
+               if (cells[i].top == old)
+                  cells[i].top = position;
+               if (cells[i].bottom == old)
+                  cells[i].bottom = position;
+            }
+            if (cells[i].right <= cells[i].left || cells[i].bottom <= cells[i].top)
+               return RECERR.RCERR_INVALID_PARAMETERS;
+         }
+
+         state.ZoneCells[zoneIndex] = cells;
+         return RECERR.RCERR_OK;
       }
 
+      /// <summary>Sets the background colour (0x00BBGGRR) of one cell of a zone.</summary>
       public static RECERR SetCellColor(ScanSoftHelper* engine, RECPAGESTRUCT* page, int zoneIndex, int cellIndex, int color)
       {
-         throw new NotImplementedException();
+         RecPage state = Page(engine, page);
+         if (state == null)
+            return RECERR.RCERR_PAGE_HANDLE_NOT_FOUND;
+         if (zoneIndex < 0 || zoneIndex >= state.Zones.Count)
+            return RECERR.RCERR_INVALID_ZONE_INDEX;
+         if (cellIndex < 0 || cellIndex >= state.ZoneCells[zoneIndex].Length)
+            return RECERR.RCERR_INVALID_PARAMETERS;
+
+         state.ZoneCells[zoneIndex][cellIndex].backgroundColor = color & 0xFFFFFF;
+         return RECERR.RCERR_OK;
       }
    }
 }

@@ -6,14 +6,6 @@ namespace Leadtools.Forms.Ocr.Professional
    public partial class OcrPage
    {
       /// <summary>
-      /// Runs one preprocessing command on the engine page; false when the callback aborted.
-      /// </summary>
-      internal bool InternalAutoPreprocess(OcrAutoPreprocessPageCommand command, ProgressCallbackHelper callbackHelper, bool fireCallback)
-      {
-         throw new NotImplementedException();
-      }
-
-      /// <summary>
       /// Recognizes the page's zones; false when the callback aborted. A page without zones is
       /// zoned first the way AutoZone does it, and every zone must be one the engine supports.
       /// </summary>

@@ -260,6 +260,10 @@ namespace Leadtools.Forms.Ocr.Professional
             // Copies width, height, DPI, palette, format and the new handle from the replacement
             // page.
             InitializeFromProperties( pageProperties );
+
+            // The new engine page has no zones and no results yet.
+            _isRecognized = false;
+            ( _zones as OcrZoneCollection ).UpdateFromEngine();
          }
       }
 

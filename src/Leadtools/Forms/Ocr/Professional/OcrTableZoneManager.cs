@@ -115,8 +115,8 @@ namespace Leadtools.Forms.Ocr.Professional
          CheckIfZoneTypeIsTable( zoneIndex );
 
          OcrZone zone = _owner.Zones[ zoneIndex ];
-         // Refills the zone's cell list from the engine, with positions converted using the page's
-         // DPI.
+         // Sends the zone's cell list, as the caller may have changed it in place, to the engine,
+         // with positions converted using the page's DPI.
          ZonesHelper.UpdateCells( _owner, zoneIndex, zone.Cells, _owner.DpiX, _owner.DpiY );
       }
 
@@ -184,10 +184,12 @@ namespace Leadtools.Forms.Ocr.Professional
       }
 
       /// <summary>
-      /// The zone lookup runs before the type test, so a bad index fails in the collection indexer.
+      /// A detached page fails in CheckIfOk first; the zone lookup runs before the type test, so a
+      /// bad index fails in the collection indexer.
       /// </summary>
       internal void CheckIfZoneTypeIsTable( int zoneIndex )
       {
+         CheckIfOk( );
          OcrZone zone = _owner.Zones[ zoneIndex ];
          if( zone.ZoneType != OcrZoneType.Table )
          {

@@ -19,6 +19,7 @@ namespace Leadtools.Forms.Ocr.Professional
       private static readonly OcrZoneType[] _supportedZoneTypes = {
                                                                      OcrZoneType.Text,
                                                                      OcrZoneType.Table,
+                                                                     OcrZoneType.Graphic,
                                                                      OcrZoneType.Picture,
                                                                      OcrZoneType.Ignore,
                                                                      OcrZoneType.PeformanceSheet,

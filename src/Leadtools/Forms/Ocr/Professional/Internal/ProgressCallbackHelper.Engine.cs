@@ -51,8 +51,18 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
 
          if (pm->process != _lastProcessId)
          {
-            if (_lastProcessId == -1)
-               _divisionFactor = operation == OcrProgressOperation.ExecuteZoned ? FindProgressDivisionFactor(_document, data.CurrentPageIndex) : 1;
+            // Preprocessing and zoning (AutoZone deskews first) each run 0 to 100 on their own;
+            // only the recognition phases add up to the page's total.
+            if (_lastProcessId == -1 || operation != data.Operation)
+            {
+               // An auto-recognize job reports image page indexes while its document holds the
+               // pages loaded so far, the current one last; with several threads it may be another
+               // worker's document, between two pages even an empty one.
+               int pageCount = operation == OcrProgressOperation.ExecuteZoned ? _document.Pages.Count : 0;
+               _divisionFactor = pageCount > 0 ? FindProgressDivisionFactor(_document, Math.Min(data.CurrentPageIndex, pageCount - 1)) : 1;
+               _previousPhasePercentage = 0;
+               _lastPercentage = -1;
+            }
             else
                _previousPhasePercentage = _pageOverallPercentage;
             _lastProcessId = pm->process;
