@@ -77,7 +77,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       internal static RECERR Deskew(RecEngine engine, int sid, RecSession session, RasterImage image, out RasterImage result)
       {
          result = null;
-         if (Progress(session, 0) != RECERR.RCERR_OK)
+         if (session.Report(0, 0) != RECERR.RCERR_OK)
             return RECERR.RCERR_BREAK;
 
          object boxed;
@@ -140,7 +140,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
                bestAngle = angle;
             }
 
-            if (i % 10 == 9 && Progress(session, 90 * (i + 1) / (2 * steps + 1)) != RECERR.RCERR_OK)
+            if (i % 10 == 9 && session.Report(0, 90 * (i + 1) / (2 * steps + 1)) != RECERR.RCERR_OK)
                return RECERR.RCERR_BREAK;
          }
 
@@ -153,7 +153,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
             });
          }
 
-         if (Progress(session, 100) != RECERR.RCERR_OK)
+         if (session.Report(0, 100) != RECERR.RCERR_OK)
          {
             if (turned != null)
                turned.Dispose();
@@ -173,7 +173,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          result = null;
          if (!File.Exists(Path.Combine(engine.Directory, "osd.traineddata")))
             return RECERR.RCERR_MODULE_NOT_PRESENT;
-         if (Progress(session, 0) != RECERR.RCERR_OK)
+         if (session.Report(0, 0) != RECERR.RCERR_OK)
             return RECERR.RCERR_BREAK;
 
          string png = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
@@ -189,7 +189,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
             File.Delete(png);
          }
 
-         if (Progress(session, 50) != RECERR.RCERR_OK)
+         if (session.Report(0, 50) != RECERR.RCERR_OK)
             return RECERR.RCERR_BREAK;
 
          // "Rotate: N" follows the page's detected orientation; tesseract fails on a page with
@@ -216,7 +216,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
             turned = Turn(image, w, h, SKColors.White, image.XResolution, image.YResolution, canvas => canvas.RotateDegrees(180, w / 2f, h / 2f));
          }
 
-         if (Progress(session, 100) != RECERR.RCERR_OK)
+         if (session.Report(0, 100) != RECERR.RCERR_OK)
          {
             if (turned != null)
                turned.Dispose();
@@ -233,13 +233,13 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       internal static RECERR Invert(RecSession session, RasterImage image, out RasterImage result)
       {
          result = null;
-         if (Progress(session, 0) != RECERR.RCERR_OK)
+         if (session.Report(0, 0) != RECERR.RCERR_OK)
             return RECERR.RCERR_BREAK;
 
          RasterImage copy = image.Clone();
          InvertedPageCommand command = new InvertedPageCommand();
          command.Run(copy);
-         RECERR ret = Progress(session, 100) == RECERR.RCERR_OK ? RECERR.RCERR_OK : RECERR.RCERR_BREAK;
+         RECERR ret = session.Report(0, 100) == RECERR.RCERR_OK ? RECERR.RCERR_OK : RECERR.RCERR_BREAK;
          if (ret == RECERR.RCERR_OK && command.IsInverted)
             result = copy;
          else
@@ -268,19 +268,6 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
             result.OriginalFormat = image.OriginalFormat;
             return result;
          }
-      }
-
-      /// <summary>Reports preprocessing progress to the session's progress procedure, if any.</summary>
-      private static RECERR Progress(RecSession session, int percent)
-      {
-         RECPROGRESSPROC proc = session.ProgressProc;
-         if (proc == null)
-            return RECERR.RCERR_OK;
-
-         PROGRESSMONITOR monitor = new PROGRESSMONITOR();
-         monitor.process = 0;
-         monitor.percent = percent;
-         return proc(&monitor, (void*)session.ProgressContext);
       }
    }
 }

@@ -18,6 +18,22 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       internal RECPROGRESSPROC ProgressProc;
       internal IntPtr ProgressContext;
       internal RecUserDictionary Dictionary;
+
+      /// <summary>
+      /// Reports how far one engine process (0 preprocessing, 1 zoning, 2 recognition) is to the
+      /// session's progress procedure, if any; anything but RCERR_OK asks the engine to stop.
+      /// </summary>
+      internal unsafe RECERR Report(int process, int percent)
+      {
+         RECPROGRESSPROC proc = ProgressProc;
+         if (proc == null)
+            return RECERR.RCERR_OK;
+
+         PROGRESSMONITOR monitor;
+         monitor.process = process;
+         monitor.percent = percent;
+         return proc(&monitor, (void*)ProgressContext);
+      }
    }
 
    /// <summary>A user dictionary: its file (null when kept in memory), default section and items.</summary>

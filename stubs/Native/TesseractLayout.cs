@@ -22,27 +22,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       /// </summary>
       internal static List<tagRECT> FindTextBlocks(RecEngine engine, RasterImage image, LANGUAGES[] languages)
       {
-         string png = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
-         string output;
-         try
-         {
-            new RasterCodecs().Save(image, png, RasterImageFormat.Png, 0);
-
-            List<string> arguments = new List<string> { "--tessdata-dir", engine.Directory, png, "stdout", "--psm", "3" };
-            string codes = string.Join("+", (languages ?? new LANGUAGES[0]).Select(RecEngine.GetRecognizerLanguage).Where(code => code != null && engine.Languages.Contains(code)));
-            if (codes.Length > 0)
-            {
-               arguments.Add("-l");
-               arguments.Add(codes);
-            }
-            arguments.Add("tsv");
-            output = Tesseract.Run(arguments.ToArray());
-         }
-         finally
-         {
-            File.Delete(png);
-         }
-
+         string output = Tesseract.RunTsv(engine, image, languages, "--psm", "3");
          if (output == null)
             return null;
 

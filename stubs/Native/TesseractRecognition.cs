@@ -23,17 +23,13 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          letters = new List<LETTER>();
          ZONE[] zones;
          object languages;
-         RECPROGRESSPROC progress;
-         IntPtr context;
          lock (RecEngine.Sync)
          {
             zones = page.Zones.ToArray();
             session.Values.TryGetValue("Languages", out languages);
-            progress = session.ProgressProc;
-            context = session.ProgressContext;
          }
 
-         if (!Report(progress, context, 0))
+         if (session.Report(RecognitionProcess, 0) != RECERR.RCERR_OK)
             return RECERR.RCERR_BREAK;
 
          using (SKBitmap bitmap = page.Processed.ToSKBitmap())
@@ -47,12 +43,12 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
                      return ret;
                }
 
-               if (!Report(progress, context, (index + 1) * 100 / zones.Length))
+               if (session.Report(RecognitionProcess, (index + 1) * 100 / zones.Length) != RECERR.RCERR_OK)
                   return RECERR.RCERR_BREAK;
             }
          }
 
-         if (zones.Length == 0 && !Report(progress, context, 100))
+         if (zones.Length == 0 && session.Report(RecognitionProcess, 100) != RECERR.RCERR_OK)
             return RECERR.RCERR_BREAK;
 
          return RECERR.RCERR_OK;
@@ -62,17 +58,6 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       {
          OcrZoneType type = (OcrZoneType)zone.type;
          return type != OcrZoneType.Graphic && type != OcrZoneType.Picture && type != OcrZoneType.Ignore;
-      }
-
-      private static unsafe bool Report(RECPROGRESSPROC progress, IntPtr context, int percent)
-      {
-         if (progress == null)
-            return true;
-
-         PROGRESSMONITOR monitor = new PROGRESSMONITOR();
-         monitor.process = RecognitionProcess;
-         monitor.percent = percent;
-         return progress(&monitor, (void*)context) == RECERR.RCERR_OK;
       }
 
       /// <summary>

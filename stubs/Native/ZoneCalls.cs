@@ -149,7 +149,7 @@ namespace Leadtools.Forms.Ocr.Internal
          if (parser != 0)
             return RECERR.RCERR_INVALID_PARAMETERS;
 
-         if (Progress(session, 0) != RECERR.RCERR_OK)
+         if (session.Report(1, 0) != RECERR.RCERR_OK)
             return RECERR.RCERR_BREAK;
 
          object languages;
@@ -158,7 +158,7 @@ namespace Leadtools.Forms.Ocr.Internal
          if (blocks == null)
             return RECERR.RCERR_MODULE_NOT_PRESENT;
 
-         if (Progress(session, 100) != RECERR.RCERR_OK)
+         if (session.Report(1, 100) != RECERR.RCERR_OK)
             return RECERR.RCERR_BREAK;
 
          state.Zones.Clear();
@@ -176,19 +176,6 @@ namespace Leadtools.Forms.Ocr.Internal
             state.ZoneCells.Add(new CELL[0]);
          }
          return RECERR.RCERR_OK;
-      }
-
-      /// <summary>Reports zoning progress to the session's progress procedure, if any.</summary>
-      private static RECERR Progress(RecSession session, int percent)
-      {
-         RECPROGRESSPROC proc = session.ProgressProc;
-         if (proc == null)
-            return RECERR.RCERR_OK;
-
-         PROGRESSMONITOR monitor = new PROGRESSMONITOR();
-         monitor.process = 1;
-         monitor.percent = percent;
-         return proc(&monitor, (void*)session.ProgressContext);
       }
    }
 }
