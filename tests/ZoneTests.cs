@@ -241,8 +241,15 @@ namespace Ocr.Tests
 
             Assert.Throws<ArgumentOutOfRangeException>(() => page.SaveZones(new MemoryStream(), 0));
             Assert.Throws<FileNotFoundException>(() => page.LoadZones(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml")));
+            string root;
+            using (MemoryStream saved = new MemoryStream())
+            {
+               document.SaveZones(saved);
+               saved.Position = 0;
+               root = System.Xml.Linq.XDocument.Load(saved).Root.Name.LocalName;
+            }
             using (MemoryStream stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(
-               "<leadtools_ocr_zones><zones PageNumber=\"0\"><zone/></zones><zones PageNumber=\"1\"/></leadtools_ocr_zones>")))
+               string.Format("<{0}><zones PageNumber=\"0\"><zone/></zones><zones PageNumber=\"1\"/></{0}>", root))))
             {
                document.LoadZones(stream);
             }
