@@ -76,8 +76,8 @@ internal partial class Module1
         return AtlAdvise(pUnk, (IUnknown*)c, piid, (uint*)vPtrOffset);
     }
 
-    /// <summary>
 #endif
+    /// <summary>
     /// The document writer calls this at each export stage. Returning -100 once the user has
     /// canceled makes the writer stop; any other stage returns 1 so export goes on.
     /// </summary>

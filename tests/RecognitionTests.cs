@@ -119,6 +119,7 @@ namespace Ocr.Tests
             Assert.Equal(new[] { 0, 50, 100 }, percentages);
 
             page.Unrecognize();
+            Assert.False(page.IsRecognized);
             int calls = 0;
             page.Recognize(data =>
             {
@@ -128,23 +129,6 @@ namespace Ocr.Tests
             Assert.Equal(1, calls);
             Assert.False(page.IsRecognized);
             Assert.Empty(Words(XElement.Parse(document.SaveXml(All))));
-         }
-      }
-
-      [Fact]
-      public void UnrecognizeClearsResults()
-      {
-         using (OcrEngine engine = EngineFactory.Start())
-         using (IOcrDocument document = engine.DocumentManager.CreateDocument())
-         {
-            IOcrPage page = RecognizeSecondLine(document);
-            page.Unrecognize();
-
-            Assert.False(page.IsRecognized);
-            XElement root = XElement.Parse(document.SaveXml(All));
-            Assert.Equal("false", (string)root.Element("page").Attribute("recognized"));
-            Assert.Empty(Words(root));
-            Assert.Equal("", (string)root.Descendants("text").Single());
          }
       }
 

@@ -43,7 +43,7 @@ namespace Ocr.Tests
             using (MemoryStream stream = new MemoryStream())
             {
                document.Save(stream, DocumentFormat.Text, null);
-               Assert.Equal(text, Encoding.UTF8.GetString(stream.ToArray()).TrimStart('\uFEFF'));
+               Assert.Equal(text, Encoding.UTF8.GetString(stream.ToArray()));
             }
          }
       }

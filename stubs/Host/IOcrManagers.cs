@@ -15,7 +15,7 @@ namespace Leadtools.Forms.Ocr
    }
 
    /// <summary>
-   /// No members yet: the engine's own OMR options class is defined later.
+   /// The OMR options; the engine has none to set.
    /// </summary>
    public interface IOcrOmrOptions
    {

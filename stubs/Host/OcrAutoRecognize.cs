@@ -48,12 +48,6 @@ namespace Leadtools.Forms.Ocr
    /// </summary>
    public class OcrAutoRecognizeJobData
    {
-      public OcrAutoRecognizeJobData()
-      {
-         FirstPageNumber = 1;
-         LastPageNumber = -1;
-      }
-
       public OcrAutoRecognizeJobData(string imageFileName, int firstPageNumber, int lastPageNumber, string zonesFileName, DocumentFormat format, string documentFileName, string jobName)
       {
          ImageFileName = imageFileName;

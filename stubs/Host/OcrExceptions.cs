@@ -9,20 +9,6 @@ namespace Leadtools.Forms.Ocr
    /// </summary>
    public class OcrException : Exception
    {
-      public OcrException()
-      {
-      }
-
-      public OcrException(string message)
-         : base(message)
-      {
-      }
-
-      public OcrException(string message, Exception innerException)
-         : base(message, innerException)
-      {
-      }
-
       public OcrException(string message, long code)
          : base(message)
       {
@@ -57,17 +43,8 @@ namespace Leadtools.Forms.Ocr
    /// </summary>
    public class OcrComponentMissingException : Exception
    {
-      public OcrComponentMissingException()
-      {
-      }
-
       public OcrComponentMissingException(string message)
          : base(message)
-      {
-      }
-
-      public OcrComponentMissingException(string message, Exception innerException)
-         : base(message, innerException)
       {
       }
    }

@@ -24,6 +24,13 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          return RecEngine.Find<RecEngine>(engine);
       }
 
+      /// <summary>The settings session sid of the engine; null when either is unknown.</summary>
+      internal static RecSession Session(long engine, int sid)
+      {
+         RecEngine state = RecEngine.Find<RecEngine>(engine);
+         return state == null ? null : state.GetSession(sid);
+      }
+
       /// <summary>The data folder the engine uses when the caller names none.</summary>
       public static string RecGetDefaultDirectory()
       {
@@ -47,7 +54,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          if (Engine(engine) == null)
             return RECERR.RCERR_INVALID_HANDLE;
 
-         RecEngine.Remove((long)engine);
+         RecEngine.RemoveEngine((long)engine);
          return RECERR.RCERR_OK;
       }
 
@@ -171,7 +178,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
 
       public static RECERR RecRegisterMessageProcOcr(ScanSoftHelper* engine, int sid, RECPROGRESSPROC proc, IntPtr context)
       {
-         RecSession session = Engine(engine) == null ? null : Engine(engine).GetSession(sid);
+         RecSession session = Session((long)engine, sid);
          if (session == null)
             return RECERR.RCERR_INVALID_HANDLE;
 
@@ -226,7 +233,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       /// <summary>Makes a user dictionary for the session; with a file name, its items are read from that file when it exists.</summary>
       public static RECERR RecUserDictionary(uint engine, int sid, string fileName, string defaultSection)
       {
-         RecSession session = CoreMethods.Engine(engine) == null ? null : CoreMethods.Engine(engine).GetSession(sid);
+         RecSession session = CoreMethods.Session(engine, sid);
          if (session == null)
             return RECERR.RCERR_INVALID_HANDLE;
          if (session.Dictionary != null)
@@ -238,7 +245,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
             if (fileName != null && System.IO.File.Exists(fileName))
                dictionary.Items.AddRange(System.IO.File.ReadAllLines(fileName));
          }
-         catch (System.IO.IOException)
+         catch (Exception ex) when (ex is System.IO.IOException || ex is UnauthorizedAccessException)
          {
             return RECERR.RCERR_FILE_NOT_FOUND;
          }
@@ -248,18 +255,17 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
 
       public static RECERR RecUserDictionaryOpened(uint engine, int sid)
       {
-         RecSession session = CoreMethods.Engine(engine) == null ? null : CoreMethods.Engine(engine).GetSession(sid);
+         RecSession session = CoreMethods.Session(engine, sid);
          if (session == null || session.Dictionary == null)
             return RECERR.RCERR_SPELL_NOT_INITIALIZED;
 
-         session.Dictionary.Opened = true;
          return RECERR.RCERR_OK;
       }
 
       /// <summary>Closes the dictionary; one with a file is written back there, one item per line.</summary>
       public static RECERR RecUserDictionaryDone(uint engine, int sid)
       {
-         RecSession session = CoreMethods.Engine(engine) == null ? null : CoreMethods.Engine(engine).GetSession(sid);
+         RecSession session = CoreMethods.Session(engine, sid);
          if (session == null || session.Dictionary == null)
             return RECERR.RCERR_DICTIONARY_CLOSE;
 
@@ -270,7 +276,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
             if (dictionary.FileName != null)
                System.IO.File.WriteAllLines(dictionary.FileName, dictionary.Items);
          }
-         catch (System.IO.IOException)
+         catch (Exception ex) when (ex is System.IO.IOException || ex is UnauthorizedAccessException)
          {
             return RECERR.RCERR_DICTIONARY_WRITE;
          }
@@ -281,7 +287,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       public static RECERR RecGetUserDictionary(uint engine, int sid, out string fileName, out string defaultSection)
       {
          fileName = defaultSection = null;
-         RecSession session = CoreMethods.Engine(engine) == null ? null : CoreMethods.Engine(engine).GetSession(sid);
+         RecSession session = CoreMethods.Session(engine, sid);
          if (session == null)
             return RECERR.RCERR_INVALID_HANDLE;
 

@@ -30,7 +30,6 @@ namespace Leadtools.Forms.Ocr.Internal
             return RECERR.RCERR_PAGE_HANDLE_NOT_FOUND;
 
          state.Letters.Clear();
-         state.Recognized = false;
          return RECERR.RCERR_OK;
       }
 
@@ -161,7 +160,6 @@ namespace Leadtools.Forms.Ocr.Professional.Recognition.Internal
 
          RecPage recPage = new RecPage();
          recPage.Engine = state;
-         recPage.Sid = sid;
          recPage.Original = image.Clone();
          recPage.Processed = image.Clone();
          page = (RECPAGESTRUCT*)RecEngine.Add(recPage);

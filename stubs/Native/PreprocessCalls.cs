@@ -176,18 +176,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          if (session.Report(0, 0) != RECERR.RCERR_OK)
             return RECERR.RCERR_BREAK;
 
-         string png = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
-         string output;
-         try
-         {
-            using (RasterCodecs codecs = new RasterCodecs())
-               codecs.Save(image, png, RasterImageFormat.Png, 0);
-            output = Tesseract.Run("--tessdata-dir", engine.Directory, png, "stdout", "--psm", "0");
-         }
-         finally
-         {
-            File.Delete(png);
-         }
+         string output = Tesseract.RunOnImage(engine, image, null, "--psm", "0");
 
          if (session.Report(0, 50) != RECERR.RCERR_OK)
             return RECERR.RCERR_BREAK;

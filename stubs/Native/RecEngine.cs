@@ -41,21 +41,18 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
    {
       internal string FileName;
       internal string DefaultSection;
-      internal bool Opened;
       internal List<string> Items = new List<string>();
    }
 
    internal sealed class RecPage
    {
       internal RecEngine Engine;
-      internal int Sid;
       internal RasterImage Original;
       internal RasterImage Processed;
       internal List<ZONE> Zones = new List<ZONE>();
       /// <summary>The cells of each zone, in step with Zones (an empty array for a zone without cells).</summary>
       internal List<CELL[]> ZoneCells = new List<CELL[]>();
       internal List<LETTER> Letters = new List<LETTER>();
-      internal bool Recognized;
    }
 
    internal sealed class RecDocument
@@ -223,6 +220,30 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
             long handle = _nextHandle++;
             _handles.Add(handle, state);
             return handle;
+         }
+      }
+
+      /// <summary>
+      /// Drops the engine's handle and those of its documents and pages, whose images are freed.
+      /// </summary>
+      internal static void RemoveEngine(long handle)
+      {
+         lock (_sync)
+         {
+            RecEngine engine = _handles[handle] as RecEngine;
+            foreach (KeyValuePair<long, object> pair in _handles.ToList())
+            {
+               RecPage page = pair.Value as RecPage;
+               RecDocument document = pair.Value as RecDocument;
+               if ((page != null && page.Engine == engine) || (document != null && document.Engine == engine))
+                  _handles.Remove(pair.Key);
+               if (page != null && page.Engine == engine)
+               {
+                  page.Original.Dispose();
+                  page.Processed.Dispose();
+               }
+            }
+            _handles.Remove(handle);
          }
       }
 

@@ -31,7 +31,6 @@ namespace Leadtools.Forms.Ocr.Internal
          lock (RecEngine.Sync)
          {
             state.Letters = letters;
-            state.Recognized = true;
          }
          return RECERR.RCERR_OK;
       }

@@ -45,6 +45,17 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       /// </summary>
       internal static string RunTsv(RecEngine engine, RasterImage image, LANGUAGES[] languages, params string[] options)
       {
+         List<string> arguments = new List<string>(options);
+         arguments.Add("tsv");
+         return RunOnImage(engine, image, languages, arguments.ToArray());
+      }
+
+      /// <summary>
+      /// Runs tesseract on the image, saved as a PNG for the run, with the given options (the last
+      /// ones may name an output configuration) and those of the languages the engine has.
+      /// </summary>
+      internal static string RunOnImage(RecEngine engine, RasterImage image, LANGUAGES[] languages, params string[] options)
+      {
          string png = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
          try
          {
@@ -52,14 +63,13 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
                codecs.Save(image, png, RasterImageFormat.Png, 0);
 
             List<string> arguments = new List<string> { "--tessdata-dir", engine.Directory, png, "stdout" };
-            arguments.AddRange(options);
             string codes = string.Join("+", (languages ?? new LANGUAGES[0]).Select(RecEngine.GetRecognizerLanguage).Where(code => code != null && engine.Languages.Contains(code)).Distinct());
             if (codes.Length > 0)
             {
                arguments.Add("-l");
                arguments.Add(codes);
             }
-            arguments.Add("tsv");
+            arguments.AddRange(options);
             return Run(arguments.ToArray());
          }
          finally

@@ -166,7 +166,7 @@ namespace Leadtools.Forms.DocumentWriters
          if (format == DocumentFormat.Ltd)
             WriteLtd(fileName, pages);
          else if (format == DocumentFormat.Text)
-            File.WriteAllText(fileName, ToText(pages), Encoding.UTF8);
+            File.WriteAllText(fileName, ToText(pages), new UTF8Encoding(false));
          else
             WritePdf(fileName, pages, images);
       }
@@ -252,8 +252,9 @@ namespace Leadtools.Forms.DocumentWriters
                   if (images != null && images[i] != null)
                   {
                      using (MemoryStream png = new MemoryStream())
+                     using (RasterCodecs codecs = new RasterCodecs())
                      {
-                        new RasterCodecs().Save(images[i], png, RasterImageFormat.Png, 0);
+                        codecs.Save(images[i], png, RasterImageFormat.Png, 0);
                         png.Position = 0;
                         using (XImage image = XImage.FromStream(png))
                            graphics.DrawImage(image, 0, 0, pdfPage.Width.Point, pdfPage.Height.Point);

@@ -170,8 +170,8 @@ namespace Leadtools.Forms.Ocr.Professional
                return job.JobStatus;
             if (!worker.IsAborted)
                return OcrAutoRecognizeManagerJobStatus.Success;
-            // A step that failed with an error; without one, the progress callback aborted.
-            if (worker.Errors.Count > 0)
+            // A step that failed with an error, unless the progress callback aborted the page.
+            if (!worker.CallbackHelper.IsCanceled && worker.Errors.Count > 0)
                return _jobErrorMode == OcrAutoRecognizeManagerJobErrorMode.Continue ? OcrAutoRecognizeManagerJobStatus.Success : OcrAutoRecognizeManagerJobStatus.Failed;
             return OcrAutoRecognizeManagerJobStatus.Abort;
          }

@@ -110,8 +110,6 @@ namespace Leadtools.Forms.Ocr.Professional
          writerPage.Height = page.Height;
          writerPage.DpiX = page.DpiX;
          writerPage.DpiY = page.DpiY;
-         if (!page.IsRecognized)
-            return writerPage;
 
          for (int zoneIndex = 0; zoneIndex < page.Zones.Count; zoneIndex++)
          {

@@ -10,13 +10,10 @@ namespace Leadtools.Forms.Ocr.Professional
    /// </summary>
    public class OcrOmrOptions : MarshalByRefObject, IOcrOmrOptions
    {
-      private OcrZoneManager _owner;
-
       private static string _valuesXmlName = "values";
 
       internal OcrOmrOptions(OcrZoneManager owner)
       {
-         _owner = owner;
       }
 
       internal void Initialize()

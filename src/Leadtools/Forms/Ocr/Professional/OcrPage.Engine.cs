@@ -44,8 +44,9 @@ namespace Leadtools.Forms.Ocr.Professional
 
             // A break from the progress callback is no failure for Check; the callback's Abort
             // then leaves the page as it was.
-            ExceptionHelper.Check(Leadtools.Forms.Ocr.Internal.imports.RecRecognizePage(engine.RecHelper, _sid, _hpage));
-            if (callbackHelper.IsCanceled)
+            RECERR ret = Leadtools.Forms.Ocr.Internal.imports.RecRecognizePage(engine.RecHelper, _sid, _hpage);
+            ExceptionHelper.Check(ret);
+            if (ret == RECERR.RCERR_BREAK || callbackHelper.IsCanceled)
                return false;
 
             _isRecognized = true;

@@ -80,15 +80,12 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       }
          /// <summary>
       /// Hands the image to the engine as a new page of the document's settings session and reads
-      /// back its properties; null when the engine made no page.
+      /// back its properties.
       /// </summary>
       public static unsafe PageProperties CreateEnginePage(OcrEngine engine, OcrDocument document, RasterImage image, int pageNumber, ProgressCallbackHelper callbackHelper)
       {
          RECPAGESTRUCT* hpage;
          ExceptionHelper.Check(NativeMethods.CreateRECPage(engine.RecHelper, document.Sid, image, out hpage));
-         if (hpage == null)
-            return null;
-
          IMG_INFO imgInfo;
          tagRGBQUAD* palette = stackalloc tagRGBQUAD[256];
          int colors;
