@@ -1,5 +1,6 @@
 // Stand-in for the host imaging core: an image held in managed memory (1, 8, 24 or 32 bits per pixel).
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using SkiaSharp;
 
@@ -35,6 +36,8 @@ namespace Leadtools
       private byte[] _data;
       private byte[] _palette;
       private IntPtr _handle;
+      private bool _noFreeDataOnDispose;
+      private static readonly Dictionary<IntPtr, RasterImage> _handedOver = new Dictionary<IntPtr, RasterImage>();
       private GCHandle _dataPin;
       private GCHandle _palettePin;
       private bool _disposed;
@@ -176,10 +179,41 @@ namespace Leadtools
       }
 
       /// <summary>
-      /// When true, Dispose leaves the block behind CurrentBitmapHandle and the pixel rows it points
-      /// at alive, because a copy of the handle is still in use.
+      /// Set once the bitmap handle has been handed to another owner: disposing the image then
+      /// leaves its pixels and handle to that owner, which frees them with FreeBitmapHandle.
       /// </summary>
-      public bool NoFreeDataOnDispose { get; set; }
+      public bool NoFreeDataOnDispose
+      {
+         get { return _noFreeDataOnDispose; }
+         set
+         {
+            _noFreeDataOnDispose = value;
+            lock (_handedOver)
+            {
+               if (value && _handle != IntPtr.Zero)
+                  _handedOver[Marshal.ReadIntPtr(_handle, HandleDataOffset)] = this;
+            }
+         }
+      }
+
+      /// <summary>
+      /// Frees the pixels and handle of the image a copied bitmap handle describes, once its new
+      /// owner is done with them.
+      /// </summary>
+      internal static void FreeBitmapHandle(IntPtr handle)
+      {
+         RasterImage image;
+         lock (_handedOver)
+         {
+            IntPtr data = Marshal.ReadIntPtr(handle, HandleDataOffset);
+            if (!_handedOver.TryGetValue(data, out image))
+               return;
+            _handedOver.Remove(data);
+         }
+         image._noFreeDataOnDispose = false;
+         image._disposed = false;
+         image.Dispose();
+      }
 
       /// <summary>
       /// The raw rows, top-down, BytesPerLine bytes each.

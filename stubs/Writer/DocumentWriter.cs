@@ -117,6 +117,7 @@ namespace Leadtools.Forms.DocumentWriters
                   {
                      source.PageBitmap(source.Data, null, (uint)i, (_BITMAPHANDLE*)handle);
                      images.Add(RasterImage.FromBitmapHandle(handle));
+                     RasterImage.FreeBitmapHandle(handle);
                   }
                   finally
                   {
