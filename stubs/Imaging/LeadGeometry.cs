@@ -116,11 +116,6 @@ namespace Leadtools
          get { return Y + Height; }
       }
 
-      public bool IsEmpty
-      {
-         get { return Width <= 0 || Height <= 0; }
-      }
-
       public bool Contains(LeadPoint point)
       {
          return point.X >= Left && point.X < Right && point.Y >= Top && point.Y < Bottom;

@@ -94,11 +94,6 @@ namespace Leadtools.Forms
          pixels.Convert(dpiX, dpiY, LogicalUnit.Pixel, dpiX, dpiY);
          return new LeadPoint(LogicalUnitConverter.Round(pixels.X), LogicalUnitConverter.Round(pixels.Y));
       }
-
-      public override string ToString()
-      {
-         return string.Format(CultureInfo.InvariantCulture, "{0}, {1} {2}", X, Y, Unit);
-      }
    }
 
    public struct LogicalSize
@@ -136,11 +131,6 @@ namespace Leadtools.Forms
          LogicalSize pixels = this;
          pixels.Convert(dpiX, dpiY, LogicalUnit.Pixel, dpiX, dpiY);
          return new LeadSize(LogicalUnitConverter.Round(pixels.Width), LogicalUnitConverter.Round(pixels.Height));
-      }
-
-      public override string ToString()
-      {
-         return string.Format(CultureInfo.InvariantCulture, "{0} x {1} {2}", Width, Height, Unit);
       }
    }
 
@@ -193,8 +183,6 @@ namespace Leadtools.Forms
    /// </summary>
    public struct LogicalRectangle : IEquatable<LogicalRectangle>
    {
-      public static readonly LogicalRectangle Empty = new LogicalRectangle(0, 0, 0, 0, LogicalUnit.Pixel);
-
       public LogicalRectangle(double x, double y, double width, double height, LogicalUnit unit)
       {
          X = x;
@@ -237,14 +225,6 @@ namespace Leadtools.Forms
       public double Bottom
       {
          get { return Y + Height; }
-      }
-
-      /// <summary>
-      /// True when the rectangle has no area.
-      /// </summary>
-      public bool IsEmpty
-      {
-         get { return !(Width > 0) || !(Height > 0); }
       }
 
       /// <summary>
