@@ -69,7 +69,7 @@ namespace Ocr.Tests
       }
 
       [Fact]
-      public void RotateUprightsUpsideDownPage()
+      public void RotateUprightsTurnedPages()
       {
          using (OcrEngine engine = EngineFactory.Start())
          using (IOcrDocument document = engine.DocumentManager.CreateDocument())
@@ -82,6 +82,31 @@ namespace Ocr.Tests
                Assert.True(Count(upright, (x, y) => upright.IsDark(x, y) != rotated.IsDark(x, y)) < upright.Width * upright.Height / 100);
             using (RasterImage original = page.GetRasterImage())
                Assert.Equal(upsideDown.Data, original.Data);
+         }
+
+         // Capitals alone, a quarter turned clockwise, which tesseract's osd takes for the opposite turn.
+         string[] lines = { "LINE NUMBER ONE", "LINE NUMBER TWO", "LINE NUMBER THREE", "LINE NUMBER FOUR" };
+         using (OcrEngine engine = EngineFactory.Start())
+         using (IOcrDocument document = engine.DocumentManager.CreateDocument())
+         using (SKBitmap bitmap = new SKBitmap(1000, 1400))
+         using (SKCanvas canvas = new SKCanvas(bitmap))
+         using (SKTypeface typeface = SKTypeface.FromFile("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf"))
+         using (SKFont font = new SKFont(typeface, 90))
+         using (SKPaint paint = new SKPaint { Color = SKColors.Black })
+         {
+            canvas.Clear(SKColors.White);
+            canvas.Translate(1000, 0);
+            canvas.RotateDegrees(90);
+            for (int line = 0; line < lines.Length; line++)
+               canvas.DrawText(lines[line], 100, 200 + 200 * line, font, paint);
+            using (RasterImage turned = RasterImage.FromSKBitmap(bitmap, 24, 300, 300))
+            {
+               IOcrPage page = document.Pages.Add(turned, null);
+               page.AutoPreprocess(OcrAutoPreprocessPageCommand.Rotate, null);
+               page.Recognize(null);
+               string words = string.Join(" ", System.Xml.Linq.XElement.Parse(document.SaveXml(OcrXmlOutputOptions.Words)).Descendants("word").Select(word => (string)word.Attribute("value")));
+               Assert.Equal(string.Join(" ", lines), words);
+            }
          }
       }
 

@@ -4,6 +4,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using Leadtools;
 using Leadtools.Codecs;
 using Leadtools.Forms.Ocr.Professional.Internal;
@@ -190,20 +191,18 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
                int.TryParse(line.Substring(7).Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out degrees);
          }
 
-         RasterImage turned = null;
-         int w = image.Width, h = image.Height;
-         if (degrees == 90 || degrees == 270)
+         // The osd can take a page of capitals alone for its half-turned opposite, with little
+         // confidence: the turn it names and the opposite turn are both read, and the one that
+         // tesseract reads with more confidence is kept.
+         RasterImage turned = TurnClockwise(image, degrees), opposite = TurnClockwise(image, (degrees + 180) % 360);
+         if (ReadingConfidence(engine, opposite ?? image) > ReadingConfidence(engine, turned ?? image))
          {
-            turned = Turn(image, h, w, SKColors.White, image.YResolution, image.XResolution, canvas =>
-            {
-               canvas.Translate(degrees == 90 ? h : 0, degrees == 90 ? 0 : w);
-               canvas.RotateDegrees(degrees);
-            });
+            RasterImage better = opposite;
+            opposite = turned;
+            turned = better;
          }
-         else if (degrees == 180)
-         {
-            turned = Turn(image, w, h, SKColors.White, image.XResolution, image.YResolution, canvas => canvas.RotateDegrees(180, w / 2f, h / 2f));
-         }
+         if (opposite != null)
+            opposite.Dispose();
 
          if (session.Report(0, 100) != RECERR.RCERR_OK)
          {
@@ -213,6 +212,34 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          }
          result = turned;
          return RECERR.RCERR_OK;
+      }
+
+      /// <summary>The image turned clockwise by 90, 180 or 270 degrees; null for other turns.</summary>
+      private static RasterImage TurnClockwise(RasterImage image, int degrees)
+      {
+         int w = image.Width, h = image.Height;
+         if (degrees == 90 || degrees == 270)
+         {
+            return Turn(image, h, w, SKColors.White, image.YResolution, image.XResolution, canvas =>
+            {
+               canvas.Translate(degrees == 90 ? h : 0, degrees == 90 ? 0 : w);
+               canvas.RotateDegrees(degrees);
+            });
+         }
+         if (degrees == 180)
+            return Turn(image, w, h, SKColors.White, image.XResolution, image.YResolution, canvas => canvas.RotateDegrees(180, w / 2f, h / 2f));
+         return null;
+      }
+
+      /// <summary>The mean confidence of the words tesseract reads on the image; 0 when it reads none.</summary>
+      private static double ReadingConfidence(RecEngine engine, RasterImage image)
+      {
+         double[] confidences = (Tesseract.RunTsv(engine, image, null, "--psm", "6") ?? "").Split('\n')
+            .Select(row => row.TrimEnd('\r').Split('\t'))
+            .Where(columns => columns.Length >= 12 && columns[0] == "5" && columns[11].Trim().Length > 0)
+            .Select(columns => double.Parse(columns[10], CultureInfo.InvariantCulture))
+            .ToArray();
+         return confidences.Length > 0 ? confidences.Average() : 0;
       }
 
       /// <summary>
