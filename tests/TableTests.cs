@@ -1,5 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Text;
+using System.Xml.Linq;
 using Leadtools;
 using Leadtools.Forms;
 using Leadtools.Forms.Ocr;
@@ -17,19 +20,25 @@ namespace Ocr.Tests
       /// <summary>A 1200 x 600 page with a 2 x 3 grid of 3-pixel lines centred on Columns and Rows, a word in each cell.</summary>
       private static RasterImage Grid()
       {
-         using (SKBitmap bitmap = new SKBitmap(1200, 600))
+         return Grid(1200, 600, Columns, Rows, 3, Enumerable.Range(0, 6).Select(i => "cell" + i).ToArray(), 40);
+      }
+
+      /// <summary>A white page with a grid of lines of the given width centred on columns and rows, a word in each cell, row by row.</summary>
+      private static RasterImage Grid(int width, int height, int[] columns, int[] rows, int line, string[] words, int size)
+      {
+         using (SKBitmap bitmap = new SKBitmap(width, height))
          using (SKCanvas canvas = new SKCanvas(bitmap))
          using (SKTypeface typeface = SKTypeface.FromFile("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf"))
-         using (SKFont font = new SKFont(typeface, 40))
+         using (SKFont font = new SKFont(typeface, size))
          using (SKPaint ink = new SKPaint { Color = SKColors.Black })
          {
             canvas.Clear(SKColors.White);
-            foreach (int x in Columns)
-               canvas.DrawRect(x - 1, Rows[0] - 1, 3, Rows[2] - Rows[0] + 3, ink);
-            foreach (int y in Rows)
-               canvas.DrawRect(Columns[0] - 1, y - 1, Columns[3] - Columns[0] + 3, 3, ink);
-            for (int i = 0; i < 6; i++)
-               canvas.DrawText("cell" + i, Columns[i % 3] + 20, Rows[i / 3] + 70, font, ink);
+            foreach (int x in columns)
+               canvas.DrawRect(x - line / 2, rows[0] - line / 2, line, rows[rows.Length - 1] - rows[0] + line, ink);
+            foreach (int y in rows)
+               canvas.DrawRect(columns[0] - line / 2, y - line / 2, columns[columns.Length - 1] - columns[0] + line, line, ink);
+            for (int i = 0; i < words.Length; i++)
+               canvas.DrawText(words[i], columns[i % (columns.Length - 1)] + size / 2, rows[i / (columns.Length - 1)] + size * 7 / 4, font, ink);
             return RasterImage.FromSKBitmap(bitmap, 24, 300, 300);
          }
       }
@@ -76,6 +85,30 @@ namespace Ocr.Tests
                Assert.Equal(new RasterColor(255, 255, 255), cell.BackgroundColor);
             }
             Assert.Equal(LeadRect.FromLTRB(Columns[0], Rows[0], Columns[3], Rows[2]), page.GetZoneBoundsInPixels(0));
+
+            // The cells are read in order, each inside its borders (tesseract may take 0 and 1 for O and l).
+            page.Recognize(null);
+            string[] words = XElement.Parse(document.SaveXml(OcrXmlOutputOptions.Words)).Descendants("word").Select(word => (string)word.Attribute("value")).ToArray();
+            Assert.Equal(new[] { "cell2", "cell3", "cell4", "cell5" }, words.Skip(2));
+            Assert.All(words, word => Assert.StartsWith("cell", word));
+         }
+      }
+
+      [Fact]
+      public void RuledTableIsZonedAndReadCellByCell()
+      {
+         string[] words = { "NAME", "CITY", "AGE", "ANNA", "BONN", "31", "BERT", "KIEL", "47" };
+         using (OcrEngine engine = EngineFactory.Start())
+         using (IOcrDocument document = engine.DocumentManager.CreateDocument())
+         using (RasterImage image = Grid(1800, 1000, new[] { 100, 700, 1300, 1700 }, new[] { 100, 350, 600, 850 }, 5, words, 70))
+         {
+            document.Pages.Add(image, null).Recognize(null);
+            Assert.Equal(OcrZoneType.Table, document.Pages[0].Zones[0].ZoneType);
+            using (MemoryStream stream = new MemoryStream())
+            {
+               document.Save(stream, DocumentFormat.Text, null);
+               Assert.Equal(words, Encoding.UTF8.GetString(stream.ToArray()).Split(new[] { ' ', '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries));
+            }
          }
       }
 

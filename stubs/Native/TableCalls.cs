@@ -12,11 +12,8 @@ namespace Leadtools.Forms.Ocr.Internal
    public static unsafe partial class imports
    {
       /// <summary>
-      /// Replaces the cells of the table zone at zoneIndex with those its ruling lines make: a
-      /// horizontal (vertical) line is a run of rows (columns) dark over more than half of the
-      /// zone's width (height), and the cells are the rectangles between consecutive line centres,
-      /// row by row. When fewer than two lines run one way, the zone's edges bound the cells that
-      /// way. With fitZone the zone takes the bounds of the cells.
+      /// Replaces the cells of the table zone at zoneIndex with those its ruling lines make (see
+      /// TableLine.Cells). With fitZone the zone takes the bounds of the cells.
       /// </summary>
       public static RECERR RecDetectCells(ScanSoftHelper* engine, RECPAGESTRUCT* page, int zoneIndex, int fitZone)
       {
@@ -30,46 +27,20 @@ namespace Leadtools.Forms.Ocr.Internal
          if (zone.type != (int)OcrZoneType.Table)
             return RECERR.RCERR_INVALID_ZONE_OPERATION;
 
-         RasterImage image = state.Processed;
-         int left = Math.Max(zone.left, 0), top = Math.Max(zone.top, 0);
-         int right = Math.Min(zone.right, image.Width), bottom = Math.Min(zone.bottom, image.Height);
-         if (right <= left || bottom <= top)
-            return RECERR.RCERR_INVALID_ZONE_OPERATION;
-
-         using (SKBitmap bitmap = image.ToSKBitmap())
+         using (SKBitmap bitmap = state.Processed.ToSKBitmap())
          {
-            List<TableLine> rows = TableLine.Find(bitmap, left, top, right, bottom, true);
-            List<TableLine> columns = TableLine.Find(bitmap, left, top, right, bottom, false);
-            if (rows.Count < 2)
-               rows = new List<TableLine> { new TableLine(top), new TableLine(bottom) };
-            if (columns.Count < 2)
-               columns = new List<TableLine> { new TableLine(left), new TableLine(right) };
-
-            CELL[] cells = new CELL[(rows.Count - 1) * (columns.Count - 1)];
-            for (int r = 0, i = 0; r + 1 < rows.Count; r++)
-            {
-               for (int c = 0; c + 1 < columns.Count; c++, i++)
-               {
-                  cells[i].type = (int)OcrZoneType.Text;
-                  cells[i].left = columns[c].Centre;
-                  cells[i].top = rows[r].Centre;
-                  cells[i].right = columns[c + 1].Centre;
-                  cells[i].bottom = rows[r + 1].Centre;
-                  columns[c].Describe(out cells[i].leftStyle, out cells[i].leftWidth, out cells[i].leftColor);
-                  rows[r].Describe(out cells[i].topStyle, out cells[i].topWidth, out cells[i].topColor);
-                  columns[c + 1].Describe(out cells[i].rightStyle, out cells[i].rightWidth, out cells[i].rightColor);
-                  rows[r + 1].Describe(out cells[i].bottomStyle, out cells[i].bottomWidth, out cells[i].bottomColor);
-                  cells[i].backgroundColor = TableLine.Background(bitmap, columns[c].End, rows[r].End, columns[c + 1].Start, rows[r + 1].Start);
-               }
-            }
+            tagRECT table;
+            CELL[] cells = TableLine.Cells(bitmap, zone, out table);
+            if (cells == null)
+               return RECERR.RCERR_INVALID_ZONE_OPERATION;
 
             state.ZoneCells[zoneIndex] = cells;
             if (fitZone != 0)
             {
-               zone.left = columns[0].Centre;
-               zone.top = rows[0].Centre;
-               zone.right = columns[columns.Count - 1].Centre;
-               zone.bottom = rows[rows.Count - 1].Centre;
+               zone.left = table.left;
+               zone.top = table.top;
+               zone.right = table.right;
+               zone.bottom = table.bottom;
                state.Zones[zoneIndex] = zone;
             }
          }
@@ -100,6 +71,53 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          Start = start;
          End = end;
          Color = color;
+      }
+
+      /// <summary>
+      /// The cells that the ruling lines of the zone's part of the image make: a horizontal
+      /// (vertical) line is a run of rows (columns) dark over more than half of the part's width
+      /// (height), and the cells are the rectangles between consecutive line centres, row by row.
+      /// When fewer than two lines run one way, the part's edges bound the cells that way. table
+      /// gets the bounds of the cells; null when the zone lies outside the image.
+      /// </summary>
+      internal static CELL[] Cells(SKBitmap bitmap, ZONE zone, out tagRECT table)
+      {
+         table = new tagRECT();
+         int left = Math.Max(zone.left, 0), top = Math.Max(zone.top, 0);
+         int right = Math.Min(zone.right, bitmap.Width), bottom = Math.Min(zone.bottom, bitmap.Height);
+         if (right <= left || bottom <= top)
+            return null;
+
+         List<TableLine> rows = Find(bitmap, left, top, right, bottom, true);
+         List<TableLine> columns = Find(bitmap, left, top, right, bottom, false);
+         if (rows.Count < 2)
+            rows = new List<TableLine> { new TableLine(top), new TableLine(bottom) };
+         if (columns.Count < 2)
+            columns = new List<TableLine> { new TableLine(left), new TableLine(right) };
+
+         CELL[] cells = new CELL[(rows.Count - 1) * (columns.Count - 1)];
+         for (int r = 0, i = 0; r + 1 < rows.Count; r++)
+         {
+            for (int c = 0; c + 1 < columns.Count; c++, i++)
+            {
+               cells[i].type = (int)OcrZoneType.Text;
+               cells[i].left = columns[c].Centre;
+               cells[i].top = rows[r].Centre;
+               cells[i].right = columns[c + 1].Centre;
+               cells[i].bottom = rows[r + 1].Centre;
+               columns[c].Describe(out cells[i].leftStyle, out cells[i].leftWidth, out cells[i].leftColor);
+               rows[r].Describe(out cells[i].topStyle, out cells[i].topWidth, out cells[i].topColor);
+               columns[c + 1].Describe(out cells[i].rightStyle, out cells[i].rightWidth, out cells[i].rightColor);
+               rows[r + 1].Describe(out cells[i].bottomStyle, out cells[i].bottomWidth, out cells[i].bottomColor);
+               cells[i].backgroundColor = Background(bitmap, columns[c].End, rows[r].End, columns[c + 1].Start, rows[r + 1].Start);
+            }
+         }
+
+         table.left = columns[0].Centre;
+         table.top = rows[0].Centre;
+         table.right = columns[columns.Count - 1].Centre;
+         table.bottom = rows[rows.Count - 1].Centre;
+         return cells;
       }
 
       internal int Centre

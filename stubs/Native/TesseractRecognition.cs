@@ -1,5 +1,6 @@
-// Stand-in recognizer: each text zone of an engine page is cut from the page's processed image,
-// handed on to tesseract, and its words become the engine's letters, in pixels of the page.
+// Stand-in recognizer: each text zone of an engine page, and each text cell of a table zone, is
+// cut from the page's processed image, handed on to tesseract, and its words become the engine's
+// letters, in pixels of the page.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,6 +15,9 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       /// <summary>The process number recognition reports to the progress procedure.</summary>
       private const int RecognitionProcess = 2;
 
+      /// <summary>Pixels left out inside a cell's borders, where a ruling line's edge may still lie.</summary>
+      private const int CellMargin = 2;
+
       /// <summary>
       /// Recognizes the page's zones in order. Progress goes from 0 to 100 as the zones are done;
       /// zones that hold no text (graphic, picture, ignore) count but give no letters.
@@ -22,10 +26,12 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       {
          letters = new List<LETTER>();
          ZONE[] zones;
+         CELL[][] cells;
          object languages;
          lock (RecEngine.Sync)
          {
             zones = page.Zones.ToArray();
+            cells = page.ZoneCells.ToArray();
             session.Values.TryGetValue("Languages", out languages);
          }
 
@@ -36,9 +42,9 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          {
             for (int index = 0; index < zones.Length; index++)
             {
-               if (HoldsText(zones[index]))
+               foreach (ZONE part in TextParts(bitmap, zones[index], cells[index]))
                {
-                  RECERR ret = RecognizeZone(page, bitmap, index, zones[index], languages as LANGUAGES[], letters);
+                  RECERR ret = RecognizeZone(page, bitmap, index, part, languages as LANGUAGES[], letters);
                   if (ret != RECERR.RCERR_OK)
                      return ret;
                }
@@ -54,10 +60,39 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          return RECERR.RCERR_OK;
       }
 
-      private static bool HoldsText(ZONE zone)
+      private static bool HoldsText(int zoneType)
       {
-         OcrZoneType type = (OcrZoneType)zone.type;
+         OcrZoneType type = (OcrZoneType)zoneType;
          return type != OcrZoneType.Graphic && type != OcrZoneType.Picture && type != OcrZoneType.Ignore;
+      }
+
+      /// <summary>
+      /// The parts of a zone that are read, each as a zone with the zone's settings: a zone that
+      /// holds text itself, or for a table zone the insides of its text cells, within their
+      /// borders, row by row; a table zone without cells is read through the cells its ruling
+      /// lines make.
+      /// </summary>
+      private static IEnumerable<ZONE> TextParts(SKBitmap bitmap, ZONE zone, CELL[] cells)
+      {
+         if (zone.type != (int)OcrZoneType.Table)
+         {
+            if (HoldsText(zone.type))
+               yield return zone;
+            yield break;
+         }
+
+         tagRECT table;
+         foreach (CELL cell in cells.Length > 0 ? cells : TableLine.Cells(bitmap, zone, out table) ?? cells)
+         {
+            if (!HoldsText(cell.type))
+               continue;
+            ZONE part = zone;
+            part.left = cell.left + cell.leftWidth - cell.leftWidth / 2 + CellMargin;
+            part.top = cell.top + cell.topWidth - cell.topWidth / 2 + CellMargin;
+            part.right = cell.right - cell.rightWidth / 2 - CellMargin;
+            part.bottom = cell.bottom - cell.bottomWidth / 2 - CellMargin;
+            yield return part;
+         }
       }
 
       /// <summary>

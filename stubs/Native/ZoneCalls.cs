@@ -1,6 +1,6 @@
 // Stand-in for the native recognition engine's zone calls: each page keeps an ordered zone list
 // (with the cells of each zone) that is read and changed by index, and auto-zoning finds the text
-// blocks of the page image with tesseract's layout analysis.
+// blocks and tables of the page image with tesseract's layout analysis and the ruling lines.
 using System;
 using System.Collections.Generic;
 using Leadtools.Forms.Ocr.Professional.Internal;
@@ -132,10 +132,10 @@ namespace Leadtools.Forms.Ocr.Internal
       }
 
       /// <summary>
-      /// Replaces the page's zones with one text zone per text block that tesseract's layout
-      /// analysis finds on the preprocessed image. The session's progress procedure hears
-      /// process 1 from 0 to 100 percent; when it answers other than RCERR_OK the zones are left
-      /// as they were and RCERR_BREAK is returned.
+      /// Replaces the page's zones with one text zone per text block and one table zone per table
+      /// that the layout analysis (TesseractLayout.FindZones) finds on the preprocessed image.
+      /// The session's progress procedure hears process 1 from 0 to 100 percent; when it answers
+      /// other than RCERR_OK the zones are left as they were and RCERR_BREAK is returned.
       /// </summary>
       public static RECERR RecAutoZone(ScanSoftHelper* engine, int sid, RECPAGESTRUCT* page, int parser, int fillMethod)
       {
@@ -154,8 +154,8 @@ namespace Leadtools.Forms.Ocr.Internal
 
          object languages;
          CoreMethods.GetValue(state.Engine, sid, "Languages", out languages);
-         List<tagRECT> blocks = TesseractLayout.FindTextBlocks(state.Engine, state.Processed, languages as LANGUAGES[]);
-         if (blocks == null)
+         List<ZONE> zones = TesseractLayout.FindZones(state.Engine, state.Processed, languages as LANGUAGES[]);
+         if (zones == null)
             return RECERR.RCERR_MODULE_NOT_PRESENT;
 
          if (session.Report(1, 100) != RECERR.RCERR_OK)
@@ -163,14 +163,9 @@ namespace Leadtools.Forms.Ocr.Internal
 
          state.Zones.Clear();
          state.ZoneCells.Clear();
-         foreach (tagRECT block in blocks)
+         foreach (ZONE found in zones)
          {
-            ZONE zone = new ZONE();
-            zone.left = block.left;
-            zone.top = block.top;
-            zone.right = block.right;
-            zone.bottom = block.bottom;
-            zone.type = (int)OcrZoneType.Text;
+            ZONE zone = found;
             zone.fillMethod = fillMethod;
             state.Zones.Add(zone);
             state.ZoneCells.Add(new CELL[0]);
