@@ -99,6 +99,19 @@ namespace Ocr.Tests
       }
 
       [Fact]
+      public void ZoneCharacterFilterLimitsItsCharacters()
+      {
+         using (OcrEngine engine = EngineFactory.Start())
+         using (IOcrDocument document = engine.DocumentManager.CreateDocument())
+         {
+            IOcrPage page = AddTwoLinePage(document, "RECOGNIZE THIS LINE", "AND 2026 NUMBERS");
+            page.Zones.Add(new OcrZone { Bounds = SecondLine, ZoneType = OcrZoneType.Text, CharacterFilters = OcrZoneCharacterFilters.Digit });
+            page.Recognize(null);
+            Assert.Equal(new[] { "2026" }, Words(XElement.Parse(document.SaveXml(OcrXmlOutputOptions.Words))));
+         }
+      }
+
+      [Fact]
       public void ProgressRisesToHundredAndAbortStops()
       {
          using (OcrEngine engine = EngineFactory.Start())

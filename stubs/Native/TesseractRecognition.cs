@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Text;
 using Leadtools;
 using Leadtools.Forms.Ocr;
 using SkiaSharp;
@@ -27,12 +28,13 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          letters = new List<LETTER>();
          ZONE[] zones;
          CELL[][] cells;
-         object languages;
+         object languages, plus;
          lock (RecEngine.Sync)
          {
             zones = page.Zones.ToArray();
             cells = page.ZoneCells.ToArray();
             session.Values.TryGetValue("Languages", out languages);
+            session.Values.TryGetValue("Language.FilterPlusCharacters", out plus);
          }
 
          if (session.Report(RecognitionProcess, 0) != RECERR.RCERR_OK)
@@ -44,7 +46,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
             {
                foreach (ZONE part in TextParts(bitmap, zones[index], cells[index]))
                {
-                  RECERR ret = RecognizeZone(page, bitmap, index, part, languages as LANGUAGES[], letters);
+                  RECERR ret = RecognizeZone(page, bitmap, index, part, languages as LANGUAGES[], plus as string, letters);
                   if (ret != RECERR.RCERR_OK)
                      return ret;
                }
@@ -96,10 +98,36 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       }
 
       /// <summary>
-      /// Runs tesseract on the zone's part of the page and adds its words, each word's box split
-      /// evenly among its characters.
+      /// The characters that a zone's filter lets tesseract return, with the space between words:
+      /// Digit, Uppercase, Lowercase, Punctuation and Miscellaneous (symbols) as the characters of
+      /// those classes up to the end of Cyrillic, and Plus the plus characters; null for None and
+      /// All, which leave the zone unlimited.
       /// </summary>
-      private static RECERR RecognizeZone(RecPage page, SKBitmap bitmap, int zoneIndex, ZONE zone, LANGUAGES[] languages, List<LETTER> letters)
+      private static string AllowedCharacters(OcrZoneCharacterFilters filters, string plus)
+      {
+         if (filters == OcrZoneCharacterFilters.None || filters == OcrZoneCharacterFilters.All)
+            return null;
+
+         StringBuilder allowed = new StringBuilder(" ");
+         for (char c = '!'; c <= '\u04FF'; c++)
+         {
+            if (((filters & OcrZoneCharacterFilters.Digit) != 0 && char.IsDigit(c)) ||
+               ((filters & OcrZoneCharacterFilters.Uppercase) != 0 && char.IsUpper(c)) ||
+               ((filters & OcrZoneCharacterFilters.Lowercase) != 0 && char.IsLower(c)) ||
+               ((filters & OcrZoneCharacterFilters.Punctuation) != 0 && char.IsPunctuation(c)) ||
+               ((filters & OcrZoneCharacterFilters.Miscellaneous) != 0 && char.IsSymbol(c)))
+               allowed.Append(c);
+         }
+         if ((filters & OcrZoneCharacterFilters.Plus) != 0)
+            allowed.Append(plus);
+         return allowed.ToString();
+      }
+
+      /// <summary>
+      /// Runs tesseract on the zone's part of the page, limited to the characters its filter
+      /// allows, and adds its words, each word's box split evenly among its characters.
+      /// </summary>
+      private static RECERR RecognizeZone(RecPage page, SKBitmap bitmap, int zoneIndex, ZONE zone, LANGUAGES[] languages, string plus, List<LETTER> letters)
       {
          int left = Math.Max(0, zone.left);
          int top = Math.Max(0, zone.top);
@@ -114,9 +142,12 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
             if (!bitmap.ExtractSubset(part, SKRectI.Create(left, top, right - left, bottom - top)))
                return RECERR.RCERR_GENERAL;
 
-            int dpi = Math.Max(70, page.Processed.XResolution);
+            List<string> options = new List<string> { "--psm", "6", "--dpi", Math.Max(70, page.Processed.XResolution).ToString(CultureInfo.InvariantCulture) };
+            string allowed = AllowedCharacters((OcrZoneCharacterFilters)zone.characterFilter, plus);
+            if (allowed != null)
+               options.AddRange(new[] { "-c", "tessedit_char_whitelist=" + allowed });
             using (RasterImage image = RasterImage.FromSKBitmap(part, 24, page.Processed.XResolution, page.Processed.YResolution))
-               output = Tesseract.RunTsv(page.Engine, image, languages, "--psm", "6", "--dpi", dpi.ToString(CultureInfo.InvariantCulture));
+               output = Tesseract.RunTsv(page.Engine, image, languages, options.ToArray());
          }
 
          if (output == null)
