@@ -80,7 +80,7 @@ namespace Ocr.Tests
       }
 
       [Fact]
-      public void UserDictionaryUsesAFile()
+      public void UserDictionaryUsesAFileKeptWithTheSettings()
       {
          string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dic");
          try
@@ -92,8 +92,19 @@ namespace Ocr.Tests
                Assert.True(dictionary.IsOpen);
                Assert.Equal(file, dictionary.FileName);
                Assert.Equal("Parts", dictionary.DefaultSectionName);
-               dictionary.Close();
-               Assert.True(File.Exists(file));
+               using (MemoryStream settings = new MemoryStream())
+               {
+                  engine.SettingManager.Save(settings);
+                  dictionary.Close();
+                  Assert.True(File.Exists(file));
+
+                  dictionary.Create("Temp");
+                  settings.Position = 0;
+                  engine.SettingManager.Load(settings);
+               }
+               Assert.True(dictionary.IsOpen);
+               Assert.Equal(file, dictionary.FileName);
+               Assert.Equal("Parts", dictionary.DefaultSectionName);
             }
          }
          finally

@@ -14,8 +14,8 @@ using Leadtools.ImageProcessing;
 namespace Leadtools.Forms.Ocr.Professional.Internal
 {
    /// <summary>
-   /// Writes the engine's languages, spell check, mark-sheet options, document options and
-   /// individual settings to one XML document, and reads them back from the same layout.
+   /// Writes the engine's languages, spell check, user dictionary, mark-sheet options, document
+   /// options and individual settings to one XML document, and reads them back from the same layout.
    /// </summary>
    internal static class SettingSerializer
    {
@@ -64,8 +64,8 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       }
 
       /// <summary>
-      /// Each section is optional. A missing languages, spell check, mark-sheet, document or
-      /// settings node leaves that part of the engine unchanged.
+      /// Each section is optional. A missing languages, spell check, user dictionary, mark-sheet,
+      /// document or settings node leaves that part of the engine unchanged.
       /// </summary>
       public static void Load(OcrEngine engine, string fileName, Stream stream)
       {
@@ -107,6 +107,13 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
             (engine.SpellCheckManager as OcrSpellCheckManager).ReadXml(spellModulesNavi);
          }
          
+         //Load the user dictionary
+         XPathNavigator userDictionaryNavi = rootNavi.SelectSingleNode(string.Format(CultureInfo.InvariantCulture, "{0}/{1}", _rootXmlName, _userDictionaryXmlName));
+         if (userDictionaryNavi != null)
+         {
+            (engine.SpellCheckManager.UserDictionary as OcrUserDictionary).ReadXml(userDictionaryNavi);
+         }
+
          //Load the OMR options
          XPathNavigator omrOptionsNavi = rootNavi.SelectSingleNode(string.Format(CultureInfo.InvariantCulture, "{0}/{1}", _rootXmlName, _omrOptionsXmlName));
          if (omrOptionsNavi != null)
@@ -150,6 +157,10 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
 
          (engine.SpellCheckManager as OcrSpellCheckManager).WriteXml(xmlDocument, modulesElement);
 
+         XmlElement userDictionaryElement = xmlDocument.CreateElement(_userDictionaryXmlName);
+         rootElement.AppendChild(userDictionaryElement);
+         (engine.SpellCheckManager.UserDictionary as OcrUserDictionary).WriteXml(xmlDocument, userDictionaryElement);
+
          XmlElement omrOptionsXmlElement = xmlDocument.CreateElement(_omrOptionsXmlName);
          rootElement.AppendChild(omrOptionsXmlElement);
          (engine.ZoneManager.OmrOptions as OcrOmrOptions).WriteXml(xmlDocument, omrOptionsXmlElement);
@@ -187,9 +198,6 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       static string _rootXmlName = "leadtools_ocr_settings";
       static string _languagesXmlName = "languages";
       static string _spellCheckXmlName = "spell_check";
-      /// <summary>
-      /// Not referenced by Save or Load in this class.
-      /// </summary>
       static string _userDictionaryXmlName = "user_dictionary";
       static string _omrOptionsXmlName = "omr_options";
       static string _documentXmlName = "document";
