@@ -104,7 +104,7 @@ namespace Ocr.Tests
                IOcrPage page = document.Pages.Add(turned, null);
                page.AutoPreprocess(OcrAutoPreprocessPageCommand.Rotate, null);
                page.Recognize(null);
-               string words = string.Join(" ", System.Xml.Linq.XElement.Parse(document.SaveXml(OcrXmlOutputOptions.Words)).Descendants("word").Select(word => (string)word.Attribute("value")));
+               string words = string.Join(" ", RecognitionTests.Words(System.Xml.Linq.XElement.Parse(document.SaveXml(OcrXmlOutputOptions.Words))));
                Assert.Equal(string.Join(" ", lines), words);
             }
          }

@@ -44,7 +44,7 @@ namespace Ocr.Tests
          return page;
       }
 
-      private static string[] Words(XElement root)
+      internal static string[] Words(XElement root)
       {
          return root.Descendants("word").Select(word => (string)word.Attribute("value")).ToArray();
       }

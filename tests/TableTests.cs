@@ -88,7 +88,7 @@ namespace Ocr.Tests
 
             // The cells are read in order, each inside its borders (tesseract may take 0 and 1 for O and l).
             page.Recognize(null);
-            string[] words = XElement.Parse(document.SaveXml(OcrXmlOutputOptions.Words)).Descendants("word").Select(word => (string)word.Attribute("value")).ToArray();
+            string[] words = RecognitionTests.Words(XElement.Parse(document.SaveXml(OcrXmlOutputOptions.Words)));
             Assert.Equal(new[] { "cell2", "cell3", "cell4", "cell5" }, words.Skip(2));
             Assert.All(words, word => Assert.StartsWith("cell", word));
          }

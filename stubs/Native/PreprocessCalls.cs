@@ -234,9 +234,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       /// <summary>The mean confidence of the words tesseract reads on the image; 0 when it reads none.</summary>
       private static double ReadingConfidence(RecEngine engine, RasterImage image)
       {
-         double[] confidences = (Tesseract.RunTsv(engine, image, null, "--psm", "6") ?? "").Split('\n')
-            .Select(row => row.TrimEnd('\r').Split('\t'))
-            .Where(columns => columns.Length >= 12 && columns[0] == "5" && columns[11].Trim().Length > 0)
+         double[] confidences = Tesseract.WordRows(Tesseract.RunTsv(engine, image, null, "--psm", "6") ?? "")
             .Select(columns => double.Parse(columns[10], CultureInfo.InvariantCulture))
             .ToArray();
          return confidences.Length > 0 ? confidences.Average() : 0;

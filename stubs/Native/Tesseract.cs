@@ -78,6 +78,28 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          }
       }
 
+      /// <summary>
+      /// The columns of the word rows (level 5, with text) of tesseract's tsv output: level, page,
+      /// block, paragraph, line, word, left, top, width, height, confidence, text.
+      /// </summary>
+      internal static IEnumerable<string[]> WordRows(string tsv)
+      {
+         bool header = false;
+         foreach (string row in tsv.Split('\n'))
+         {
+            // The output may begin with tesseract's messages; the table starts at its header.
+            if (!header)
+            {
+               header = row.StartsWith("level\t", StringComparison.Ordinal);
+               continue;
+            }
+
+            string[] columns = row.TrimEnd('\r').Split('\t');
+            if (columns.Length >= 12 && columns[0] == "5" && columns[11].Trim().Length > 0)
+               yield return columns;
+         }
+      }
+
       /// <summary>The data folder tesseract uses when none is given.</summary>
       internal static string DefaultDirectory()
       {

@@ -163,25 +163,11 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       /// </summary>
       private static void AddWords(string tsv, int zoneIndex, int offsetX, int offsetY, List<LETTER> letters)
       {
-         bool header = false;
          string lastLine = null;
          int lastWordEnd = -1;
-         foreach (string row in tsv.Split('\n'))
+         foreach (string[] columns in Tesseract.WordRows(tsv))
          {
-            // The output may begin with tesseract's messages; the table starts at its header.
-            if (!header)
-            {
-               header = row.StartsWith("level\t", StringComparison.Ordinal);
-               continue;
-            }
-
-            string[] columns = row.TrimEnd('\r').Split('\t');
-            if (columns.Length < 12 || columns[0] != "5")
-               continue;
-
             string text = columns[11].Trim();
-            if (text.Length == 0)
-               continue;
 
             // Block, paragraph and line numbers together name the line.
             string line = columns[2] + "." + columns[3] + "." + columns[4];
