@@ -108,9 +108,11 @@ internal partial class Module1
                 ocrHelper._callbackHelper.EndPage();
                 break;
             case DOCWRTOCR_OPERATION.DOCWRTOCR_BEFORE_PAGE_EXPORT:
-                // The operation that is open is closed first, so that begin and end calls stay
-                // paired before a new ExportDocument operation opens for this page's export.
-                ocrHelper._callbackHelper.EndManualOperation();
+                // The ExportPage operation opened before the first page is closed first, so that
+                // begin and end calls stay paired before a new ExportDocument operation opens for
+                // this page's export.
+                if (pageIndex == 0)
+                    ocrHelper._callbackHelper.EndManualOperation();
                 ocrHelper._callbackHelper.BeginManualOperation(OcrProgressOperation.ExportDocument, 0, 100);
                 break;
             case DOCWRTOCR_OPERATION.DOCWRTOCR_AFTER_PAGE_EXPORT:
@@ -314,8 +316,14 @@ internal partial class Module1
         }
         catch (Exception)
         {
-            // When the existing content cannot be loaded, the writer lays down a new header on the
-            // same target, and then the document is loaded again.
+            // When the existing content cannot be loaded, the writer lays down a new header and an
+            // empty root element over the same target, and then the document is loaded again.
+            CreateRootElement(doc, MyConstants._rootXmlName);
+            if (stream != null)
+            {
+                stream.Position = 0;
+                stream.SetLength(0);
+            }
             XmlTextWriter xtw = CreateXmlTextWriter(fileName, stream);
             try
             {
@@ -331,7 +339,10 @@ internal partial class Module1
             if (fileName != null)
                 doc.Load(fileName);
             else
+            {
+                stream.Position = 0;
                 doc.Load(stream);
+            }
         }
 
         // Select the old zones elements of this page them and remove them
@@ -368,11 +379,15 @@ internal partial class Module1
             }
         }
 
-        // The whole document is saved back, other pages included.
+        // The whole document is saved back, other pages included, over the stream's old content.
         if (fileName != null)
             doc.Save(fileName);
         else
+        {
+            stream.Position = 0;
+            stream.SetLength(0);
             doc.Save(stream);
+        }
     }
 
     internal static void SavePages(string fileName, Stream stream, IOcrPageCollection pages)
@@ -430,10 +445,10 @@ internal partial class Module1
                     XPathNavigator zonesNavigator = zonesIterator.Current;
                     string zonePageNumberString = zonesNavigator.GetAttribute(MyConstants._pageNumberXmlName, zonesNavigator.NamespaceURI);
                     // A page number seen twice keeps its first entry; later duplicates are
-                    // skipped.
-                    if (zonePageNumberString != null && int.TryParse(zonePageNumberString, out pageNumber) && !dic.ContainsKey(pageNumber))
+                    // skipped, as are numbers outside 1 to the page count.
+                    if (zonePageNumberString != null && int.TryParse(zonePageNumberString, out pageNumber))
                     {
-                        if (pageNumber >= 0 && pageNumber <= ocrDocument.Pages.Count)
+                        if (!dic.ContainsKey(pageNumber) && pageNumber >= 1 && pageNumber <= ocrDocument.Pages.Count)
                         {
                             // Page numbers in the XML are 1-based, so page n is index n - 1.
                             OcrPage ocrPage = ocrDocument.Pages[pageNumber - 1] as OcrPage;
@@ -462,13 +477,16 @@ internal partial class Module1
                             dic.Add(pageNumber, zones);
                         }
                     }
-                    else
+                    else if (!dic.ContainsKey(1))
                     {
                         // A zones element with no page number, or with one that does not parse as
                         // an int, is treated as a single-page layout. The first zones element in
-                        // the source is loaded into page 1.
+                        // the source is loaded into page 1, unless page 1 was already read; a
+                        // stream is read again from its start.
                         OcrPage ocrPage = ocrDocument.Pages[0] as OcrPage;
                         ocrPage.Zones.Clear();
+                        if (stream != null)
+                            stream.Position = 0;
                         IOcrZoneCollection zones = LoadDataFromDocumentXML(ocrPage, fileName, stream);
                         if (zones != null)
                             dic.Add(1, zones);

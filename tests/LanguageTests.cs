@@ -47,6 +47,9 @@ namespace Ocr.Tests
             Assert.Equal("none", spell.SpellLanguage);
             spell.SpellLanguage = null;
             Assert.Null(spell.SpellLanguage);
+            spell.SpellLanguage = "German";
+            spell.SpellLanguage = "";
+            Assert.Null(spell.SpellLanguage);
 
             Assert.True(spell.IsSpellLanguageSupported("English"));
             spell.SpellCheckEngine = OcrSpellCheckEngine.Win32;

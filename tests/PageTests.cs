@@ -90,6 +90,7 @@ namespace Ocr.Tests
             {
                IOcrPage page = document.Pages.Add(image, null);
                Assert.Throws<ArgumentNullException>(() => page.SetRasterImage(null));
+               Assert.Throws<ArgumentException>(() => page.GetRasterImage(OcrPageType.Thumbnail));
                Assert.Throws<ArgumentOutOfRangeException>(() => document.Pages.Insert(5, image, null));
             }
          }

@@ -33,12 +33,18 @@ namespace Ocr.Tests
          using (IOcrDocument document = TwoRecognizedPages(engine))
          {
             string file = Temp(".txt");
-            int percentage = -1;
-            document.Save(file, DocumentFormat.Text, data => percentage = data.Percentage);
+            int percentage = -1, begun = 0, ended = 0;
+            document.Save(file, DocumentFormat.Text, data =>
+            {
+               percentage = data.Percentage;
+               begun += percentage == 0 ? 1 : 0;
+               ended += percentage == 100 ? 1 : 0;
+            });
             string text = File.ReadAllText(file);
             File.Delete(file);
             Assert.Equal("HELLO WORLD\nOCR 2026\n\fSECOND PAGE\nLAST LINE\n", text.Replace("\r", ""));
             Assert.Equal(100, percentage);
+            Assert.Equal(begun, ended);
 
             using (MemoryStream stream = new MemoryStream())
             {

@@ -214,6 +214,13 @@ namespace Ocr.Tests
                stream.Position = 0;
                other.LoadZones(stream);
                AssertSameZones(first.Zones, other.Pages[0].Zones);
+               // A zones element without a page number goes to the first page.
+               other.Pages[0].Zones.Clear();
+               stream.SetLength(0);
+               first.SaveZones(stream);
+               stream.Position = 0;
+               other.LoadZones(stream);
+               AssertSameZones(first.Zones, other.Pages[0].Zones);
             }
          }
          File.Delete(pageFile);
@@ -249,7 +256,7 @@ namespace Ocr.Tests
                root = System.Xml.Linq.XDocument.Load(saved).Root.Name.LocalName;
             }
             using (MemoryStream stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(
-               string.Format("<{0}><zones PageNumber=\"0\"><zone/></zones><zones PageNumber=\"1\"/></{0}>", root))))
+               string.Format("<{0}><zones PageNumber=\"0\"><zone/></zones><zones PageNumber=\"1\"/><zones/><zones/></{0}>", root))))
             {
                document.LoadZones(stream);
             }

@@ -201,8 +201,8 @@ namespace Leadtools.Forms.Ocr.Common
             if (autoRecognizeManagerJobStatus == OcrAutoRecognizeManagerJobStatus.Success)
             {
                rasterImage = OcrAutoRecognizeManager.MyLoadImage(recognizeData.OcrDocument.RasterCodecsInstance, recognizeData.ImageFileName, recognizeData.ImagePageNumber, recognizeData.ImageFormat);
-               // The page index passed for progress is ImagePageNumber - 2. For example, page 3
-               // reports index 1. The same offset is used by every step.
+               // The page index passed for progress is ImagePageNumber - 2: the BeginPage of each
+               // step advances it by one, so page 3 reports index 2. Every step does the same.
                recognizeData.CallbackHelper.SetPageIndex(recognizeData.ImagePageNumber - 2);
                // The page is always appended at the current end of the collection.
                IOcrPage ocrPage = (recognizeData.OcrDocument.Pages as OcrPageCollection).InternalAddPage(rasterImage, 1, recognizeData.OcrDocument.Pages.Count, recognizeData.CallbackHelper);

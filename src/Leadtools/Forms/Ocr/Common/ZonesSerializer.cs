@@ -399,15 +399,18 @@ namespace Leadtools.Forms.Ocr.Common
                      }
                   }
                }
-               else
+               else if (!retZones.ContainsKey(1))
                {
                   // Zones file without page numbers
                   OcrPage page;
 
                   // A zones element with a missing or non-integer PageNumber is read as an older
-                  // single-page file. Its zones go to the first page, stored under key 1.
+                  // single-page file. Its zones go to the first page, stored under key 1, unless
+                  // page 1 was already read. A stream is read again from its start.
                   page = ocrDocument.Pages[0] as OcrPage;
                   page.Zones.Clear();
+                  if (stream != null)
+                     stream.Position = 0;
                   
                   IOcrZoneCollection zones = ZonesSerializer.Load(page, fileName, stream);
                   if ( zones != null )

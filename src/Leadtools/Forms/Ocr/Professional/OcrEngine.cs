@@ -142,7 +142,9 @@ namespace Leadtools.Forms.Ocr.Professional
            ++_startupCount;
 
            // Ownership flags record whether Dispose must release the object; a later Startup call
-           // overwrites both the instance and its flag.
+           // releases the codecs it owns and then overwrites both the instance and its flag.
+           if (_disposeRasterCodecs && _rasterCodecs != null)
+               Helper.Dispose(_rasterCodecs);
            if (rasterCodecs != null)
            {
                _rasterCodecs = rasterCodecs;

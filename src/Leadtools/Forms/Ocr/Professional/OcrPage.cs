@@ -189,15 +189,14 @@ namespace Leadtools.Forms.Ocr.Professional
          // Check if we still exist
          CheckIfOk();
 
-         // Thumbnail is not an image index the engine stores, so this overload returns null for
-         // it; CreateThumbnail builds a scaled copy instead.
+         // Thumbnail is not an image index the engine stores, so this overload refuses it;
+         // CreateThumbnail builds a scaled copy instead.
          if( pageType == OcrPageType.Thumbnail )
          {
-            return null;
+            throw new ArgumentException( "Unsupported page type: " + pageType.ToString( ), "pageType" );
          }
 
-         // Every page type other than Deskewed, Thumbnail included before the early return, maps
-         // to the original image.
+         // Every page type other than Deskewed maps to the original image.
          Leadtools.Forms.Ocr.Internal.IMAGEINDEX imageIndex = Leadtools.Forms.Ocr.Internal.IMAGEINDEX.ORIGINAL_IMAGE;
          if( pageType == OcrPageType.Deskewed )
          {

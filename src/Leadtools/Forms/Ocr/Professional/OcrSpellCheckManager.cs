@@ -63,7 +63,7 @@ namespace Leadtools.Forms.Ocr.Professional
          {
             CheckIfOk();
             LANGUAGES engLang;
-            if (value == null)
+            if (string.IsNullOrEmpty(value))
                engLang = LANGUAGES.CURRENT_RECLANGUAGE;
             else if (value.Equals("none", StringComparison.Ordinal))
                engLang = LANGUAGES.UNKNOWN_RECLANGUAGE;

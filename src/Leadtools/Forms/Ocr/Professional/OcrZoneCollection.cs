@@ -110,17 +110,10 @@ namespace Leadtools.Forms.Ocr.Professional
             _list[index] = value;
             UpdateZoneIndicies();
 
-            // Any failure while sending the cells is swallowed, so the zone stays replaced even if
-            // its cells were not applied.
-            try
+            // A failure while sending the cells is thrown to the caller; the zone stays replaced.
+            if (value.Cells != null && value.Cells.Length > 0)
             {
-               if (value.Cells != null && value.Cells.Length > 0)
-               {
-                  ZonesHelper.UpdateCells(_owner, index, value.Cells, _owner.DpiX, _owner.DpiY);
-               }
-            }
-            catch (System.Exception)
-            {
+               ZonesHelper.UpdateCells(_owner, index, value.Cells, _owner.DpiX, _owner.DpiY);
             }
          }
 

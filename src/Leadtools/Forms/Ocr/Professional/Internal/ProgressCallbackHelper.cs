@@ -173,11 +173,14 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
 
       /// <summary>
       /// Returns how many recognition phases may report 0 to 100 for this page, for example 2 when
-      /// phases 1 and 2 both fire so each phase covers half the page; the flags are static and only
-      /// ever set to true here, never reset.
+      /// phases 1 and 2 both fire so each phase covers half the page; the static flags are reset
+      /// for each page.
       /// </summary>
       private static int FindProgressDivisionFactor(OcrDocument document, int pageIndex)
       {
+         _recog1WillFire = false;
+         _recog2WillFire = false;
+         _recog3WillFire = false;
          int languageId = (document.Engine.LanguageManager as OcrLanguageManager).CurrentAsianLanguage;
          // Any Asian language means a single phase, whatever the zones hold.
          if (languageId != -1)
