@@ -300,8 +300,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Updates one page's zones in an existing file or stream and leaves the other pages' entries
-    /// in place.
+    /// Updates one page's zones in a file or stream and leaves the other pages' entries in place;
+    /// a target that holds no zones document is started anew.
     /// </summary>
     internal static void SaveZones(string fileName, Stream stream, IOcrZoneCollection zones, int pageNumber)
     {
@@ -312,7 +312,11 @@ internal partial class Module1
             if (fileName != null)
                 doc.Load(fileName);
             else
+            {
+                // The stream is read from its start, as it is rewritten from its start below.
+                stream.Position = 0;
                 doc.Load(stream);
+            }
         }
         catch (Exception)
         {
