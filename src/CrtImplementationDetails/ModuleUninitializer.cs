@@ -7,7 +7,7 @@ using System.Threading;
 using System.Collections;
 using System.Collections.Generic;
 
-namespace b
+namespace CrtImplementationDetails
 {
    /// <summary>
    /// Singleton that keeps cleanup handlers on a stack and runs them once the app domain unloads or
