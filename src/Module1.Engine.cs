@@ -12,57 +12,57 @@ using Leadtools.Forms.Ocr.Professional.Internal;
 /// </summary>
 internal partial class Module1
 {
-   internal static unsafe RECERR brz(ScanSoftHelper* engine, int sid, CHR_FILTER value)
+   internal static unsafe RECERR SetDefaultCharacterFilter(ScanSoftHelper* engine, int sid, CHR_FILTER value)
    {
       return CoreMethods.RecSetValue(engine, sid, "Recognition.DefaultCharacterFilter", (int)value);
    }
 
-   internal static unsafe RECERR bry(ScanSoftHelper* engine, int sid, int value)
+   internal static unsafe RECERR SetForceSingleColumn(ScanSoftHelper* engine, int sid, int value)
    {
       return CoreMethods.RecSetValue(engine, sid, "Recognition.ForceSingleColumn", value);
    }
 
-   internal static unsafe RECERR brx(ScanSoftHelper* engine, int sid, int value)
+   internal static unsafe RECERR SetDetectNonGriddedTable(ScanSoftHelper* engine, int sid, int value)
    {
       return CoreMethods.RecSetValue(engine, sid, "Recognition.DetectNonGriddedTable", value);
    }
 
-   internal static unsafe RECERR brw(ScanSoftHelper* engine, int sid, int value)
+   internal static unsafe RECERR SetMorFaxMode(ScanSoftHelper* engine, int sid, int value)
    {
       return CoreMethods.RecSetValue(engine, sid, "Recognition.EnableMorFaxMode", value);
    }
 
-   internal static unsafe RECERR brv(ScanSoftHelper* engine, int sid, RMTRADEOFF value)
+   internal static unsafe RECERR SetRecognitionModuleTradeoff(ScanSoftHelper* engine, int sid, RMTRADEOFF value)
    {
       return CoreMethods.RecSetValue(engine, sid, "Recognition.RecognitionModuleTradeoff", (int)value);
    }
 
-   internal static unsafe RECERR brh(ScanSoftHelper* engine, int sid, IMG_CONVERSION value)
+   internal static unsafe RECERR SetBinarizationMode(ScanSoftHelper* engine, int sid, IMG_CONVERSION value)
    {
       return CoreMethods.RecSetValue(engine, sid, "Recognition.PreProcessing.BinarizationMode", (int)value);
    }
 
-   internal static unsafe RECERR boh(ScanSoftHelper* engine, int sid, IMG_INVERT value)
+   internal static unsafe RECERR SetInvertMode(ScanSoftHelper* engine, int sid, IMG_INVERT value)
    {
       return CoreMethods.RecSetValue(engine, sid, "Recognition.PreProcessing.InvertMode", (int)value);
    }
 
-   internal static unsafe RECERR boi(ScanSoftHelper* engine, int sid, IMG_ROTATE value)
+   internal static unsafe RECERR SetRotationMode(ScanSoftHelper* engine, int sid, IMG_ROTATE value)
    {
       return CoreMethods.RecSetValue(engine, sid, "Recognition.PreProcessing.RotationMode", (int)value);
    }
 
-   internal static unsafe RECERR brg(ScanSoftHelper* engine, int sid, int value)
+   internal static unsafe RECERR SetDespeckleMode(ScanSoftHelper* engine, int sid, int value)
    {
       return CoreMethods.RecSetValue(engine, sid, "Recognition.PreProcessing.EnableDespeckleMode", value);
    }
 
-   internal static unsafe RECERR brf(ScanSoftHelper* engine, int sid, int value)
+   internal static unsafe RECERR SetBrightness(ScanSoftHelper* engine, int sid, int value)
    {
       return CoreMethods.RecSetValue(engine, sid, "Recognition.PreProcessing.Brightness", value);
    }
 
-   internal static unsafe RECERR bre(ScanSoftHelper* engine, int sid, int value)
+   internal static unsafe RECERR SetThreshold(ScanSoftHelper* engine, int sid, int value)
    {
       return CoreMethods.RecSetValue(engine, sid, "Recognition.PreProcessing.Threshold", value);
    }
