@@ -138,10 +138,9 @@ internal partial class Module1
         OcrDocumentWriterHelper ocrHelper = ocrData as OcrDocumentWriterHelper;
 
         RasterImage imag = ocrHelper._ocrDocument.Pages[(int)pageIndex].GetRasterImage(OcrPageType.Current);
-        var imagHandle = (_BITMAPHANDLE*)imag.CurrentBitmapHandle.ToPointer();
         // The whole handle structure is copied, so the writer's handle points at the same pixel
         // data as the page image.
-        LtSystemExports.L_MemoryCopy((void*)bitmapHandle, (void*)imagHandle, 216u);
+        LtSystemExports.L_MemoryCopy(bitmapHandle, imag.CurrentBitmapHandle.ToPointer(), (uint)sizeof(_BITMAPHANDLE));
         // The copied handle still points at the image's data, so disposing the image must not free
         // it.
         imag.NoFreeDataOnDispose = true;
@@ -155,7 +154,7 @@ internal partial class Module1
         OcrDocumentWriterHelper ocrHelper = ocrData as OcrDocumentWriterHelper;
 
         IOcrPage ocrPage = ocrHelper._ocrDocument.Pages[(int)pageIndex];
-        *(int*)props = ocrPage.IsRecognized ? 1 : 0;
+        props->isRecognized = ocrPage.IsRecognized ? 1 : 0;
     }
 
     internal static unsafe uint GetZoneCount(object ocrData, void* __unnamed001, uint pageIndex)
@@ -179,7 +178,7 @@ internal partial class Module1
         // Find out the zone type and set the appropriate value in *props
         if (zone.FillMethod == OcrZoneFillMethod.Zonal)
         {
-            *(int*)props = 2;
+            props->type = 2;
         }
         else
         {
@@ -188,21 +187,21 @@ internal partial class Module1
             switch (zone.ZoneType)
             {
                 case OcrZoneType.Table:
-                    *(int*)props = 1;
+                    props->type = 1;
                     break;
                 case OcrZoneType.Graphic:
                 case OcrZoneType.ImageText:
                 case OcrZoneType.Barcode:
-                    *(int*)props = 2;
+                    props->type = 2;
                     break;
                 case OcrZoneType.AdvancedText:
-                    *(int*)props = 3;
+                    props->type = 3;
                     break;
                 case OcrZoneType.AdvancedTable:
-                    *(int*)props = 4;
+                    props->type = 4;
                     break;
                 default:
-                    *(int*)props = 0;
+                    props->type = 0;
                     break;
             }
         }
@@ -210,10 +209,10 @@ internal partial class Module1
         // Bounds are turned into pixels at the page's own DPI. They are written as left, top,
         // right, bottom, where right = X + Width; for example X 10 and Width 100 give right 110.
         LeadRect rc = zone.Bounds.ToRectangle(ocrPage.DpiX, ocrPage.DpiY);
-        *(int*)((IntPtr)props + 4) = rc.X;
-        *(int*)((IntPtr)props + 8) = rc.Y;
-        *(int*)((IntPtr)props + 12) = rc.X + rc.Width;
-        *(int*)((IntPtr)props + 16) = rc.Y + rc.Height;
+        props->left = rc.X;
+        props->top = rc.Y;
+        props->right = rc.X + rc.Width;
+        props->bottom = rc.Y + rc.Height;
         // Only table zones carry cell data. Other types leave the rest of the props untouched.
         if (zone.ZoneType == OcrZoneType.Table)
         {
@@ -228,10 +227,7 @@ internal partial class Module1
 
                 OcrZone newZone = ocrPage.Zones[(int)zoneIndex];
                 if (newZone.Cells != null)
-                {
-                    OcrZone zone2 = ocrPage.Zones[(int)zoneIndex];
-                    CopyCellData(ocrPage, zone2.Cells, props);
-                }
+                    CopyCellData(ocrPage, newZone.Cells, props);
 
                 // Restore un-auto-detected zones
                 ocrPage.Zones[(int)zoneIndex] = zone;
@@ -256,9 +252,7 @@ internal partial class Module1
 
     internal static unsafe void CopyBitmapHandle(_BITMAPHANDLE* dest, _BITMAPHANDLE* src, uint count)
     {
-        IntPtr ptr = (IntPtr)(void*)dest;
-        IntPtr ptr2 = (IntPtr)(void*)src;
-        LtSystemExports.L_MemoryCopy(ptr.ToPointer(), ptr2.ToPointer(), count);
+        LtSystemExports.L_MemoryCopy(dest, src, count);
     }
 
     internal static void AppendAttribute(XmlDocument doc, XmlElement element, string name, string value)
