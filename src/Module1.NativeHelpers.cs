@@ -406,7 +406,7 @@ internal static double pow(double _X, int _Y) {
 /// </summary>
 internal static unsafe RECERR ProgressCallback(PROGRESSMONITOR* pm, void* pContext) {
 	if (Leadtools.Forms.Ocr.Professional.Internal.ProgressCallbackHelper.StaticInstance == null)
-		return RECERR.OK;
+		return RECERR.RCERR_OK;
 	return Leadtools.Forms.Ocr.Professional.Internal.ProgressCallbackHelper.StaticInstance.ProgressMonitor(pm, pContext);
 }
 internal static unsafe void memset(ZONE* dest, int c, uint count) {

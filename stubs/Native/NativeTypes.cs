@@ -5,8 +5,6 @@ using System.Runtime.InteropServices;
 public enum RECERR
 {
    RCERR_OK = 0,
-   RECERR_OK = 0,
-   OK = 0,
    RCERR_BREAK = -2147171322,
    RCERR_ABORT = -2147171323,
    RCERR_AUTOZONING_COMPLETE = 313101,

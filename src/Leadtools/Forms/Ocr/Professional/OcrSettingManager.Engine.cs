@@ -70,13 +70,13 @@ namespace Leadtools.Forms.Ocr.Professional
 			{
 				object value;
 				RECERR ret = CoreMethods.RecGetValue(_engine.RecHelper, _engine.DefaultSid, settingName, out value);
-				if (ret != RECERR.RECERR_OK)
+				if (ret != RECERR.RCERR_OK)
 					return ret;
 
 				_currentSettings[settingName] = CheckSetting(settingName, value);
 			}
 
-			return RECERR.RECERR_OK;
+			return RECERR.RCERR_OK;
 		}
 
 		void SetRecognitionIcrNumeralSettings(int sid)

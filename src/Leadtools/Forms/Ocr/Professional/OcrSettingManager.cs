@@ -472,19 +472,19 @@ namespace Leadtools.Forms.Ocr.Professional
 
 		void GetDefaultSettings()
 		{
-			// Each read runs only if the previous one returned RECERR_OK, so the first failing
+			// Each read runs only if the previous one returned RCERR_OK, so the first failing
 			// step stops the chain. Its code reaches ExceptionHelper.Check, and later categories
 			// keep their earlier values.
 			RECERR ret;
 
 			ret = GetRecognitionSettings();
-			if (ret == RECERR.RECERR_OK)
+			if (ret == RECERR.RCERR_OK)
 			{
 				ret = GetRecognitionIcrNumeralSettings();
-				if (ret == RECERR.RECERR_OK)
+				if (ret == RECERR.RCERR_OK)
 				{
 					ret = GetLanguageSettings();
-					if (ret == RECERR.RECERR_OK)
+					if (ret == RECERR.RCERR_OK)
 					{
 						ret = GetPreProcessingSettings();
 					}
@@ -505,19 +505,19 @@ namespace Leadtools.Forms.Ocr.Professional
 			// Each call runs only if the previous one succeeded. The first failing code is the one
 			// checked at the end.
 			ret = Module1.SetDefaultCharacterFilter(_engine.RecHelper, sid, recognitionDefaultCharacterFilter);
-			if (ret == RECERR.RECERR_OK)
+			if (ret == RECERR.RCERR_OK)
 			{
 				int recognitionForceSingleColumn = Convert.ToBoolean(_currentSettings["Recognition.ForceSingleColumn"]) == false ? 0 : 1;
 				ret = Module1.SetForceSingleColumn(_engine.RecHelper, sid, recognitionForceSingleColumn);
-				if (ret == RECERR.RECERR_OK)
+				if (ret == RECERR.RCERR_OK)
 				{
 					int recognitionDetectNonGriddedTableInConjunctionWithMorFax = Convert.ToBoolean(_currentSettings["Recognition.DetectNonGriddedTable"]) == false ? 0 : 1;
 					ret = Module1.SetDetectNonGriddedTable(_engine.RecHelper, sid, recognitionDetectNonGriddedTableInConjunctionWithMorFax);
-					if (ret == RECERR.RECERR_OK)
+					if (ret == RECERR.RCERR_OK)
 					{
 						int recognitionEnableFaxMode = Convert.ToBoolean(_currentSettings["Recognition.EnableMorFaxMode"]) == false ? 0 : 1;
 						ret = Module1.SetMorFaxMode(_engine.RecHelper, sid, recognitionEnableFaxMode);
-						if (ret == RECERR.RECERR_OK)
+						if (ret == RECERR.RCERR_OK)
 						{
 							RMTRADEOFF recognitionModuleTradeoff = (RMTRADEOFF)Convert.ToInt32(_currentSettings["Recognition.RecognitionModuleTradeoff"]);
 							ret = Module1.SetRecognitionModuleTradeoff(_engine.RecHelper, sid, recognitionModuleTradeoff);
@@ -537,29 +537,29 @@ namespace Leadtools.Forms.Ocr.Professional
 			// 1) BinarizationMode
 			IMG_CONVERSION preProcessingBinarizationMode = (IMG_CONVERSION)Convert.ToInt32(_currentSettings["Recognition.PreProcessing.BinarizationMode"]);
 			// Steps run in the numbered order below, and each runs only after the previous one
-			// returned RECERR_OK.
+			// returned RCERR_OK.
 			ret = Module1.SetBinarizationMode(_engine.RecHelper, sid, preProcessingBinarizationMode);
-			if (ret == RECERR.RECERR_OK)
+			if (ret == RECERR.RCERR_OK)
 			{
 				// 2) Invert
 				IMG_INVERT preProcessingInvertMode = (IMG_INVERT)Convert.ToInt32(_currentSettings["Recognition.PreProcessing.InvertMode"]);
 				ret = Module1.SetInvertMode(_engine.RecHelper, sid, preProcessingInvertMode);
-				if (ret == RECERR.RECERR_OK)
+				if (ret == RECERR.RCERR_OK)
 				{
 					// 3) Rotate
 					IMG_ROTATE preProcessingRotationMode = (IMG_ROTATE)Convert.ToInt32(_currentSettings["Recognition.PreProcessing.RotationMode"]);
 					ret = Module1.SetRotationMode(_engine.RecHelper, sid, preProcessingRotationMode);
-					if (ret == RECERR.RECERR_OK)
+					if (ret == RECERR.RCERR_OK)
 					{
 						// 4) Despeckle
 						int preProcessingEnableDespeckleMode = Convert.ToBoolean(_currentSettings["Recognition.PreProcessing.EnableDespeckleMode"]) == false ? 0 : 1;
 						ret = Module1.SetDespeckleMode(_engine.RecHelper, sid, preProcessingEnableDespeckleMode);
-						if (ret == RECERR.RECERR_OK)
+						if (ret == RECERR.RCERR_OK)
 						{
 							// 5) Brightness
 							int preProcessingBrightness = Convert.ToInt32(_currentSettings["Recognition.PreProcessing.Brightness"]);
 							ret = Module1.SetBrightness(_engine.RecHelper, sid, preProcessingBrightness);
-							if (ret == RECERR.RECERR_OK)
+							if (ret == RECERR.RCERR_OK)
 							{
 								// 6) Threshold
 								int preProcessingThreshold = Convert.ToInt32(_currentSettings["Recognition.PreProcessing.Threshold"]);
