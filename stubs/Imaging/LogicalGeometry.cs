@@ -8,7 +8,6 @@ namespace Leadtools.Forms
    public enum LogicalUnit
    {
       Pixel = 0,
-      Pixels = 0,    // same unit: the callers use both spellings
       Inch = 1,
       Millimeter = 2,
       Point = 3,     // 1/72 inch

@@ -24,7 +24,7 @@ namespace Leadtools.Forms.Ocr.Professional
          {
             if (_zones.Count == 0)
             {
-               AutoZone(OcrZoneParser.AutoLayout, OcrZoneFillMethod.Default, LogicalUnit.Pixels, callbackHelper);
+               AutoZone(OcrZoneParser.AutoLayout, OcrZoneFillMethod.Default, LogicalUnit.Pixel, callbackHelper);
                (engine.LanguageManager as OcrLanguageManager).LanguageChanged = false;
                if (callbackHelper.IsCanceled)
                   return false;

@@ -611,12 +611,12 @@ namespace Leadtools.Forms.Ocr.Professional
       /// <seealso cref="UpdateFillMethod">UpdateFillMethod</seealso>
       /// <remarks>
       /// <para><b>Note to Advantage Edition Users:</b> This method is not supported in the Advantage Edition Library.</para>
-      /// <para>Calling this method is equivalent to calling the first overloaded version of the <see cref="AutoZone(OcrZoneParser,OcrZoneFillMethod,LogicalUnit,OcrProgressCallback)">AutoZone</see> method with the <paramref name="zoneParser"/> parameter set to <see cref="OcrZoneParser.AutoLayout">AutoLayout</see>, <paramref name="fillMethod"/> set to <see cref="OcrZoneFillMethod.Default">Default</see>, and <paramref name="zonesUnit"/> set to <see cref="LogicalUnit.Pixels">Pixels</see>.</para>
+      /// <para>Calling this method is equivalent to calling the first overloaded version of the <see cref="AutoZone(OcrZoneParser,OcrZoneFillMethod,LogicalUnit,OcrProgressCallback)">AutoZone</see> method with the <paramref name="zoneParser"/> parameter set to <see cref="OcrZoneParser.AutoLayout">AutoLayout</see>, <paramref name="fillMethod"/> set to <see cref="OcrZoneFillMethod.Default">Default</see>, and <paramref name="zonesUnit"/> set to <see cref="LogicalUnit.Pixel">Pixel</see>.</para>
       /// </remarks>
       public virtual void AutoZone( OcrProgressCallback callback )
       {
          // AutoLayout, Default fill and Pixels are the defaults this overload passes.
-         AutoZone( OcrZoneParser.AutoLayout, OcrZoneFillMethod.Default, LogicalUnit.Pixels, callback );
+         AutoZone( OcrZoneParser.AutoLayout, OcrZoneFillMethod.Default, LogicalUnit.Pixel, callback );
       }
 
       /// <summary>
@@ -1069,7 +1069,7 @@ namespace Leadtools.Forms.Ocr.Professional
 
          try
          {
-            AutoZone( OcrZoneParser.AutoLayout, OcrZoneFillMethod.Default, LogicalUnit.Pixels, callbackHelper );
+            AutoZone( OcrZoneParser.AutoLayout, OcrZoneFillMethod.Default, LogicalUnit.Pixel, callbackHelper );
             ( _owner.Owner.Engine.LanguageManager as Leadtools.Forms.Ocr.Professional.OcrLanguageManager ).LanguageChanged = false;
          }
          finally

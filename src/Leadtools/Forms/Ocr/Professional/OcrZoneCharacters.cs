@@ -222,7 +222,7 @@ namespace Leadtools.Forms.Ocr.Professional
       {
          // 96 DPI in both directions with Pixels is what this overload passes to the full
          // GetWords.
-         return GetWords( 96, 96, LogicalUnit.Pixels );
+         return GetWords( 96, 96, LogicalUnit.Pixel );
       }
 
       //Private
