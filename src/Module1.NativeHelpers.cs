@@ -303,10 +303,10 @@ internal static unsafe int L_UpdateMagGlassShape(HWND__* hWnd, uint uMagGlassSha
 /// unchanged, with no scaling by element size.
 /// </summary>
 internal static unsafe void memset(char* dest, int c, uint count) {
-	Leadtools.Internal.LtSystemExports.L_MemorySet((void*) dest, c, count);
+	Leadtools.Internal.LtSystemExports.L_MemorySet(dest, c, count);
 }
 internal static unsafe void memset(STATISTIC* dest, int c, uint count) {
-	Leadtools.Internal.LtSystemExports.L_MemorySet((void*) dest, c, count);
+	Leadtools.Internal.LtSystemExports.L_MemorySet(dest, c, count);
 }
 #if WINDOWS_NATIVE
 /// <summary>
@@ -335,19 +335,19 @@ internal static unsafe uint GetTempFileName(char* lpPathName, char* lpPrefixStri
 }
 #endif
 internal static unsafe void memset(LETTER* dest, int c, uint count) {
-	Leadtools.Internal.LtSystemExports.L_MemorySet((void*) dest, c, count);
+	Leadtools.Internal.LtSystemExports.L_MemorySet(dest, c, count);
 }
 internal static unsafe void memset(IMG_INFO* dest, int c, uint count) {
-	Leadtools.Internal.LtSystemExports.L_MemorySet((void*) dest, c, count);
+	Leadtools.Internal.LtSystemExports.L_MemorySet(dest, c, count);
 }
 internal static unsafe void memset(tagRGBQUAD* dest, int c, uint count) {
-	Leadtools.Internal.LtSystemExports.L_MemorySet((void*) dest, c, count);
+	Leadtools.Internal.LtSystemExports.L_MemorySet(dest, c, count);
 }
 internal static unsafe void memcpy(tagRGBQUAD* dest, tagRGBQUAD* src, uint count) {
-	Leadtools.Internal.LtSystemExports.L_MemoryCopy((void*) dest, (void*) src, count);
+	Leadtools.Internal.LtSystemExports.L_MemoryCopy(dest, src, count);
 }
 internal static unsafe void memset(_BITMAPHANDLE* dest, int c, uint count) {
-	Leadtools.Internal.LtSystemExports.L_MemorySet((void*) dest, c, count);
+	Leadtools.Internal.LtSystemExports.L_MemorySet(dest, c, count);
 }
 /// <summary>
 /// This is exponentiation by squaring. Each set bit of |_Y| multiplies in the matching power
@@ -410,19 +410,19 @@ internal static unsafe RECERR ProgressCallback(PROGRESSMONITOR* pm, void* pConte
 	return Leadtools.Forms.Ocr.Professional.Internal.ProgressCallbackHelper.StaticInstance.ProgressMonitor(pm, pContext);
 }
 internal static unsafe void memset(ZONE* dest, int c, uint count) {
-	Leadtools.Internal.LtSystemExports.L_MemorySet((void*) dest, c, count);
+	Leadtools.Internal.LtSystemExports.L_MemorySet(dest, c, count);
 }
 internal static unsafe void memcpy(ZONE* dest, ZONE* src, uint count) {
-	Leadtools.Internal.LtSystemExports.L_MemoryCopy((void*) dest, (void*) src, count);
+	Leadtools.Internal.LtSystemExports.L_MemoryCopy(dest, src, count);
 }
 internal static unsafe void memset(sbyte* dest, int c, uint count) {
-	Leadtools.Internal.LtSystemExports.L_MemorySet((void*) dest, c, count);
+	Leadtools.Internal.LtSystemExports.L_MemorySet(dest, c, count);
 }
 /// <summary>
 /// The destination and source differ only in signedness; the bytes are copied without conversion.
 /// </summary>
 internal static unsafe void memcpy(sbyte* dest, byte* src, uint count) {
-	Leadtools.Internal.LtSystemExports.L_MemoryCopy((void*) dest, (void*) src, count);
+	Leadtools.Internal.LtSystemExports.L_MemoryCopy(dest, src, count);
 }
 #if WINDOWS_NATIVE
 internal static unsafe void* operator_new(uint sz) {
