@@ -17,9 +17,7 @@ namespace Leadtools.Forms.Ocr.Professional
       {
          _engine = engine;
 
-         RECDOCSTRUCT* hdoc;
-         ExceptionHelper.Check(CoreMethods.RecCreateDocument(engine.RecHelper, out hdoc));
-         _hdoc = hdoc;
+         ExceptionHelper.Check(CoreMethods.RecCreateDocument(engine.RecHelper, out _hdoc));
          ExceptionHelper.Check(CoreMethods.RecCreateSettings(engine.RecHelper, engine.DefaultSid, out _sid));
 
          ((OcrDocumentManager)engine.DocumentManager).AddSid(_sid);

@@ -13,9 +13,7 @@ namespace Leadtools.Forms.Ocr.Professional
       {
          _engineDirectory = string.IsNullOrEmpty(startupParameters) ? CoreMethods.RecGetDefaultDirectory() : startupParameters;
 
-         ScanSoftHelper* recHelper;
-         ExceptionHelper.Check(CoreMethods.RecStartEngine(_engineDirectory, out recHelper));
-         _recHelper = recHelper;
+         ExceptionHelper.Check(CoreMethods.RecStartEngine(_engineDirectory, out _recHelper));
 
          ExceptionHelper.Check(CoreMethods.RecCreateSettings(_recHelper, -1, out _defaultSid));
 

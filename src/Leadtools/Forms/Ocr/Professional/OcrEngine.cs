@@ -361,7 +361,7 @@ namespace Leadtools.Forms.Ocr.Professional
        internal bool IsSupportDllPresent(SupportDll supportDll)
        {
            // The enum value is used directly as the array index.
-           return _supportDllFound[unchecked((int)supportDll)];
+           return _supportDllFound[(int)supportDll];
        }
 
        /// <summary>
