@@ -60,15 +60,15 @@ namespace Leadtools.Forms.Ocr.Professional
                byte[] buffer = new byte[8192];
                using (FileStream fileStream = File.OpenRead(temporaryFileName))
                {
-                  int readed = 0;
+                  int bytesRead = 0;
                   while (true)
                   {
                      // Copies in 8192-byte blocks until Read returns zero at end of file.
-                     readed = fileStream.Read(buffer, 0, 8192);
-                     if (readed <= 0)
+                     bytesRead = fileStream.Read(buffer, 0, 8192);
+                     if (bytesRead <= 0)
                         break;
 
-                     stream.Write(buffer, 0, readed);
+                     stream.Write(buffer, 0, bytesRead);
                   }
                }
             }

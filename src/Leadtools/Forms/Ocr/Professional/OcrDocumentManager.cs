@@ -350,12 +350,12 @@ namespace Leadtools.Forms.Ocr.Professional
          {
             switch (languageId)
             {
-               // IDs 119 to 122 pick the Asian tables, with 120 and 121 sharing the Chinese one;
-               // every other valid ID writes the Latin table.
-               case 119: fontNames.CopyTo(_japaneseFonts, 0); break;
-               case 120:
-               case 121: fontNames.CopyTo(_chineseFonts, 0); break;
-               case 122: fontNames.CopyTo(_koreanFonts, 0); break;
+               // The Asian languages pick their tables, the two Chinese ones sharing one; every
+               // other valid ID writes the Latin table.
+               case (int)LANGUAGES.JAPANESE_RECLANGUAGE: fontNames.CopyTo(_japaneseFonts, 0); break;
+               case (int)LANGUAGES.CHINESE_SIMPLIFIED_RECLANGUAGE:
+               case (int)LANGUAGES.CHINESE_TRADITIONAL_RECLANGUAGE: fontNames.CopyTo(_chineseFonts, 0); break;
+               case (int)LANGUAGES.KOREAN_RECLANGUAGE: fontNames.CopyTo(_koreanFonts, 0); break;
                default: fontNames.CopyTo(_latinFonts, 0); break;
             }
          }
@@ -436,8 +436,8 @@ namespace Leadtools.Forms.Ocr.Professional
       {
          char firstRejectionSymbol = RejectionSymbol;
          char rejectionSymbol = firstRejectionSymbol;
-         char MissingSymbol1 = MissingSymbol;
-         char missingSymbol = MissingSymbol1;
+         char firstMissingSymbol = MissingSymbol;
+         char missingSymbol = firstMissingSymbol;
 
          foreach (KeyValuePair<string, string> value in XmlHelper.ReadValues(nav, _valuesXmlName, _valueXmlName))
          {
@@ -454,7 +454,7 @@ namespace Leadtools.Forms.Ocr.Professional
          if (rejectionSymbol != firstRejectionSymbol)
             RejectionSymbol = rejectionSymbol;
 
-         if (missingSymbol != MissingSymbol1)
+         if (missingSymbol != firstMissingSymbol)
             MissingSymbol = missingSymbol;
       }
 
@@ -483,10 +483,10 @@ namespace Leadtools.Forms.Ocr.Professional
       {
          switch ((_engine.LanguageManager as OcrLanguageManager).CurrentAsianLanguage)
          {
-            case 119: return _japaneseFonts;
-            case 120:
-            case 121: return _chineseFonts;
-            case 122: return _koreanFonts;
+            case (int)LANGUAGES.JAPANESE_RECLANGUAGE: return _japaneseFonts;
+            case (int)LANGUAGES.CHINESE_SIMPLIFIED_RECLANGUAGE:
+            case (int)LANGUAGES.CHINESE_TRADITIONAL_RECLANGUAGE: return _chineseFonts;
+            case (int)LANGUAGES.KOREAN_RECLANGUAGE: return _koreanFonts;
             default: return _latinFonts;
          }
       }
@@ -495,10 +495,10 @@ namespace Leadtools.Forms.Ocr.Professional
       {
          switch (languageId)
          {
-            case 119: return _japaneseFonts;
-            case 120:
-            case 121: return _chineseFonts;
-            case 122: return _koreanFonts;
+            case (int)LANGUAGES.JAPANESE_RECLANGUAGE: return _japaneseFonts;
+            case (int)LANGUAGES.CHINESE_SIMPLIFIED_RECLANGUAGE:
+            case (int)LANGUAGES.CHINESE_TRADITIONAL_RECLANGUAGE: return _chineseFonts;
+            case (int)LANGUAGES.KOREAN_RECLANGUAGE: return _koreanFonts;
             default: return _latinFonts;
          }
       }
