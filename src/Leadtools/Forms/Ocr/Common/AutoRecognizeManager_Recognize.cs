@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using System.Runtime.InteropServices;
 using System.Threading;
 using Leadtools.Forms;
 using Leadtools.Forms.DocumentWriters;
@@ -134,10 +133,6 @@ namespace Leadtools.Forms.Ocr.Common
          } while (exit == false);
       }
 
-      /// <summary>
-      /// Each step returns a bool marshalled as a single byte.
-      /// </summary>
-      [return: MarshalAs(UnmanagedType.U1)]
       static bool PrepareDocument(AutoRecognizeManager_Recognize recognizeData)
       {
          // Only when saving to an LTD file: the document's pages are cleared before each image
@@ -147,8 +142,7 @@ namespace Leadtools.Forms.Ocr.Common
             try 
             {
                recognizeData.Tracer.WriteLine(recognizeData.JobName, OcrTracer.TraceCategory.Info, recognizeData.IsThreaded, "Preparing document");
-               OcrAutoRecognizeManagerJobStatus autoRecognizeManagerJobStatus = OcrAutoRecognizeManagerJobStatus.Success;
-               autoRecognizeManagerJobStatus = (recognizeData.Job.AutoRecognizeManager as OcrAutoRecognizeManager).DoJobOperation(recognizeData.Job.NewPrepareDocumentEventArgs(false, recognizeData.OcrDocument), OcrAutoRecognizeManagerJobStatus.Success);
+               OcrAutoRecognizeManagerJobStatus autoRecognizeManagerJobStatus = (recognizeData.Job.AutoRecognizeManager as OcrAutoRecognizeManager).DoJobOperation(recognizeData.Job.NewPrepareDocumentEventArgs(false, recognizeData.OcrDocument), OcrAutoRecognizeManagerJobStatus.Success);
 
                if (autoRecognizeManagerJobStatus == OcrAutoRecognizeManagerJobStatus.Success)
                {
@@ -177,7 +171,6 @@ namespace Leadtools.Forms.Ocr.Common
          return true;  
       }
 
-      [return: MarshalAs(UnmanagedType.U1)]
       static bool LoadPage(AutoRecognizeManager_Recognize recognizeData)
       {
          OcrAutoRecognizeManagerJobStatus autoRecognizeManagerJobStatus = OcrAutoRecognizeManagerJobStatus.Success;
@@ -234,7 +227,6 @@ namespace Leadtools.Forms.Ocr.Common
          return (autoRecognizeManagerJobStatus == OcrAutoRecognizeManagerJobStatus.Success);
       }
 
-      [return: MarshalAs(UnmanagedType.U1)]
       static bool PreprocessPage(AutoRecognizeManager_Recognize recognizeData)
       {
          OcrAutoRecognizeManagerJobStatus jobStatus = OcrAutoRecognizeManagerJobStatus.Success;
@@ -277,7 +269,6 @@ namespace Leadtools.Forms.Ocr.Common
          return (jobStatus == OcrAutoRecognizeManagerJobStatus.Success);
       }
 
-      [return: MarshalAs(UnmanagedType.U1)]
       static bool ZonePage(AutoRecognizeManager_Recognize recognizeData)
       {
          recognizeData.Tracer.WriteLine(recognizeData.JobName, OcrTracer.TraceCategory.Info, recognizeData.IsThreaded, "Zoning page " + recognizeData.ImagePageNumber);
@@ -314,7 +305,7 @@ namespace Leadtools.Forms.Ocr.Common
             if (zoneFiles != null)
             {
                int pageIndex = recognizeData.ImagePageNumber - 1;
-               if ((pageIndex) < zoneFiles.Count)
+               if (pageIndex < zoneFiles.Count)
                {
                   zonesFile = recognizeData.ZoneFileNames[pageIndex];
                   zonesPage = -1;
@@ -381,7 +372,6 @@ namespace Leadtools.Forms.Ocr.Common
          return (recognizeData.Job.AutoRecognizeManager as OcrAutoRecognizeManager).DoJobOperation(recognizeData.Job.NewZonePageEventArgs(true, recognizeData.OcrDocument, recognizeData.OcrPage, recognizeData.ImagePageNumber), jobStatus) == OcrAutoRecognizeManagerJobStatus.Success;
       }
 
-      [return: MarshalAs(UnmanagedType.U1)]
       static bool RecognizePage(AutoRecognizeManager_Recognize recognizeData)
       {
          OcrAutoRecognizeManagerJobStatus jobStatus = OcrAutoRecognizeManagerJobStatus.Success;
@@ -394,8 +384,7 @@ namespace Leadtools.Forms.Ocr.Common
                recognizeData.Tracer.WriteLine(recognizeData.JobName, OcrTracer.TraceCategory.Info, recognizeData.IsThreaded, "Adding graphics zone to page " + recognizeData.ImagePageNumber);
                OcrZone graphicsZone = new OcrZone();
                graphicsZone.ZoneType = OcrZoneType.Graphic;
-               LogicalRectangle zoneBounds = new LogicalRectangle(0, 0, recognizeData.OcrPage.Width, recognizeData.OcrPage.Height, LogicalUnit.Pixel);
-               graphicsZone.Bounds = zoneBounds;
+               graphicsZone.Bounds = new LogicalRectangle(0, 0, recognizeData.OcrPage.Width, recognizeData.OcrPage.Height, LogicalUnit.Pixel);
                recognizeData.OcrPage.Zones.Add(graphicsZone);
             }
 
@@ -427,7 +416,6 @@ namespace Leadtools.Forms.Ocr.Common
          return (jobStatus == OcrAutoRecognizeManagerJobStatus.Success);
       }
 
-      [return: MarshalAs(UnmanagedType.U1)]
       static bool SavePage(AutoRecognizeManager_Recognize recognizeData)
       {
          OcrAutoRecognizeManagerJobStatus jobStatus = OcrAutoRecognizeManagerJobStatus.Success;
@@ -477,10 +465,9 @@ namespace Leadtools.Forms.Ocr.Common
       }
 
       /// <summary>
-      /// Returns true while the run should continue; the name describes the opposite.
+      /// Returns true while the run should continue.
       /// </summary>
-      [return: MarshalAs(UnmanagedType.U1)]
-      static bool CheckAbort(AutoRecognizeManager_Recognize recognizeData)
+      static bool CanContinue(AutoRecognizeManager_Recognize recognizeData)
       {
          return !((recognizeData.OcrDocument.Engine.AutoRecognizeManager as OcrAutoRecognizeManager).IsAllJobsAborted());
       }
