@@ -45,13 +45,8 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          LeadSize sizeIn = new LeadSize(size->cx, size->cy);
          LogicalSize result = LogicalSize.FromSize(sizeIn);
 
-         double horzRes, vertRes;
          if (unit != LogicalUnit.Pixel)
-         {
-            vertRes = dpiY;
-            horzRes = dpiX;
-            result.Convert(horzRes, vertRes, unit, horzRes, vertRes);
-         }
+            result.Convert(dpiX, dpiY, unit, dpiX, dpiY);
 
          return result;
       }
@@ -69,13 +64,8 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          LeadPoint pointIn = new LeadPoint(point->x, point->y);
          LogicalPoint result = LogicalPoint.FromPoint(pointIn);
 
-         double horzRes, vertRes;
          if (unit != LogicalUnit.Pixel)
-         {
-            vertRes = dpiY;
-            horzRes = dpiX;
-            result.Convert(horzRes, vertRes, unit, horzRes, vertRes);
-         }
+            result.Convert(dpiX, dpiY, unit, dpiX, dpiY);
 
          return result;
       }
@@ -88,13 +78,8 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       {
          LogicalRectangle result = LogicalRectangle.FromLTRB(rect->left, rect->top, rect->right, rect->bottom, LogicalUnit.Pixel);
 
-         double horzRes, vertRes;
          if (unit != LogicalUnit.Pixel)
-         {
-            vertRes = dpiY;
-            horzRes = dpiX;
-            result.Convert(horzRes, vertRes, unit, horzRes, vertRes);
-         }
+            result.Convert(dpiX, dpiY, unit, dpiX, dpiY);
 
          return result;
       }
@@ -125,8 +110,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
       /// </summary>
       public static RasterColor ConvertFromRgb(int rgb)
       {
-         RasterColor result = new RasterColor((byte)rgb, (byte)(((ushort)rgb) >> 8), (byte)(rgb >> 16));
-         return result;
+         return new RasterColor((byte)rgb, (byte)(rgb >> 8), (byte)(rgb >> 16));
       }
 
 
@@ -167,9 +151,9 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          _handle = Marshal.StringToHGlobalAnsi(value);
       }
 
-      public static implicit operator sbyte*(String2Ansi o)
+      public static implicit operator sbyte*(String2Ansi value)
       {
-         return (sbyte*)o._handle.ToPointer();
+         return (sbyte*)value._handle.ToPointer();
       }
 
       // Dispose

@@ -24,8 +24,8 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          {
             // The enum value is cast to int before widening, so the negative error codes keep
             // their sign and match the negative cases in ErrorHelper.GetString.
-            long lError = (int)code;
-            throw new OcrException(ErrorHelper.GetString(lError), lError);
+            long errorCode = (int)code;
+            throw new OcrException(ErrorHelper.GetString(errorCode), errorCode);
          }
       }
    }
