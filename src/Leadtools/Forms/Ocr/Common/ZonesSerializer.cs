@@ -91,19 +91,19 @@ namespace Leadtools.Forms.Ocr.Common
  
          // The match is on the attribute's text, so PageNumber="3" matches page 3 but "03" does
          // not. Only the first match is replaced.
-         XmlNode documentNode = document.SelectSingleNode(string.Format(CultureInfo.InvariantCulture, "{0}/{1}[@PageNumber='{2}']", _rootXmlName, _zonesXmlName, pageNumber));
+         XmlNode oldZonesNode = document.SelectSingleNode(string.Format(CultureInfo.InvariantCulture, "{0}/{1}[@PageNumber='{2}']", _rootXmlName, _zonesXmlName, pageNumber));
          XmlElement zonesElement = document.CreateElement(_zonesXmlName);
          XmlAttribute pageNumberAttribute = document.CreateAttribute("PageNumber", document.NamespaceURI);
          pageNumberAttribute.Value = pageNumber.ToString();
          zonesElement.Attributes.Append(pageNumberAttribute);
 
-         if (documentNode != null)
+         if (oldZonesNode != null)
          {
             // Inserting the new element before removing the old one keeps the page at the same
             // position among its siblings. The new element is still empty here and is filled
             // below.
-            documentNode.ParentNode.InsertAfter(zonesElement, documentNode);
-            documentNode.ParentNode.RemoveChild(documentNode);
+            oldZonesNode.ParentNode.InsertAfter(zonesElement, oldZonesNode);
+            oldZonesNode.ParentNode.RemoveChild(oldZonesNode);
          }
          else
          {
@@ -197,35 +197,35 @@ namespace Leadtools.Forms.Ocr.Common
          XPathNavigator navigator = document.CreateNavigator();
 
          IOcrZoneCollection zones = new OcrZoneCollection(page);
-         XPathNodeIterator iterator1 = navigator.Select(string.Format(CultureInfo.InvariantCulture, "{0}/{1}", _rootXmlName, _zonesXmlName));
+         XPathNodeIterator zonesIterator = navigator.Select(string.Format(CultureInfo.InvariantCulture, "{0}/{1}", _rootXmlName, _zonesXmlName));
 
-         if (iterator1.MoveNext())
+         if (zonesIterator.MoveNext())
          {
             do
             {
-               var res = iterator1.Current;
-               var attVal = res.GetAttribute("PageNumber", res.NamespaceURI);
+               XPathNavigator zonesNavigator = zonesIterator.Current;
+               string pageNumberText = zonesNavigator.GetAttribute("PageNumber", zonesNavigator.NamespaceURI);
 
-               int n;
+               int filePageNumber;
 
-               if (attVal != null && int.TryParse(attVal, out n) && n == pageNumber)
+               if (pageNumberText != null && int.TryParse(pageNumberText, out filePageNumber) && filePageNumber == pageNumber)
                {
-                  XPathNodeIterator iterator2 = iterator1.Current.Select(string.Format(CultureInfo.InvariantCulture, "{0}", _zoneXmlName));
-                  if (iterator2.MoveNext())               
+                  XPathNodeIterator zoneIterator = zonesIterator.Current.Select(_zoneXmlName);
+                  if (zoneIterator.MoveNext())               
                   {
                      do
                      {
-                        OcrZone zone = ReadXml(iterator2.Current);
+                        OcrZone zone = ReadXml(zoneIterator.Current);
                         zones.Add(zone);
                      }
-                     while (iterator2.MoveNext());
+                     while (zoneIterator.MoveNext());
                   }
 
                   // The first matching element wins and later duplicates are never read.
                   return zones;
                }
             }
-            while (iterator1.MoveNext());
+            while (zonesIterator.MoveNext());
          }
 
          return zones;
@@ -251,23 +251,22 @@ namespace Leadtools.Forms.Ocr.Common
             document = new XPathDocument(XmlReader.Create(stream, CreateReaderSettings()));
          }
  
-         XPathNavigator navigator1 = document.CreateNavigator();
+         XPathNavigator navigator = document.CreateNavigator();
  
          IOcrZoneCollection zones = new OcrZoneCollection(page);
-         XPathNodeIterator iterator1 = navigator1.Select(string.Format(CultureInfo.InvariantCulture, "{0}/{1}", _rootXmlName, _zonesXmlName));
+         XPathNodeIterator zonesIterator = navigator.Select(string.Format(CultureInfo.InvariantCulture, "{0}/{1}", _rootXmlName, _zonesXmlName));
 
-         if (iterator1.MoveNext())
+         if (zonesIterator.MoveNext())
          {
-            XPathNavigator navigator2 = iterator1.Current;
-            XPathNodeIterator iterator2 = navigator2.Select(string.Format(CultureInfo.InvariantCulture, "{0}", _zoneXmlName));
-            if (iterator2.MoveNext())
+            XPathNodeIterator zoneIterator = zonesIterator.Current.Select(_zoneXmlName);
+            if (zoneIterator.MoveNext())
             {
                do
                {
-                  OcrZone zone = ReadXml(iterator2.Current);
+                  OcrZone zone = ReadXml(zoneIterator.Current);
                   zones.Add(zone);
                }
-               while (iterator2.MoveNext());
+               while (zoneIterator.MoveNext());
             }
          }
 
@@ -315,8 +314,7 @@ namespace Leadtools.Forms.Ocr.Common
 
       public static void SavePages(string fileName, Stream stream, IOcrPageCollection pages)
       {
-         XmlDocument document;
-         document = SavePages(pages);
+         XmlDocument document = SavePages(pages);
 
          XmlTextWriter writer = CreateWriter(fileName, stream);
          try
@@ -355,22 +353,22 @@ namespace Leadtools.Forms.Ocr.Common
 
          XPathNavigator navigator = document.CreateNavigator();
 
-         Dictionary<int, IOcrZoneCollection> retZones = new Dictionary<int, IOcrZoneCollection>();
+         Dictionary<int, IOcrZoneCollection> zonesByPage = new Dictionary<int, IOcrZoneCollection>();
          int pageNumber;
-         XPathNodeIterator iterator1 = navigator.Select(string.Format(CultureInfo.InvariantCulture, "{0}/{1}", _rootXmlName, _zonesXmlName));
+         XPathNodeIterator zonesIterator = navigator.Select(string.Format(CultureInfo.InvariantCulture, "{0}/{1}", _rootXmlName, _zonesXmlName));
 
-         if (iterator1.MoveNext())
+         if (zonesIterator.MoveNext())
          {
             do
             {
-               var res = iterator1.Current;
-               var attVal = res.GetAttribute("PageNumber", res.NamespaceURI);
+               XPathNavigator zonesNavigator = zonesIterator.Current;
+               string pageNumberText = zonesNavigator.GetAttribute("PageNumber", zonesNavigator.NamespaceURI);
 
-               if (attVal != null && int.TryParse(attVal, out pageNumber))
+               if (pageNumberText != null && int.TryParse(pageNumberText, out pageNumber))
                {
                   // If two zones elements carry the same page number, only the first is read and
                   // later ones are skipped.
-                  if ( !retZones.ContainsKey(pageNumber) )
+                  if ( !zonesByPage.ContainsKey(pageNumber) )
                   {
                      if (pageNumber >= 1 && pageNumber <= ocrDocument.Pages.Count)
                      {
@@ -384,22 +382,22 @@ namespace Leadtools.Forms.Ocr.Common
                         page.Zones.Clear();
                         IOcrZoneCollection zones = new OcrZoneCollection(page);
       
-                        XPathNodeIterator iterator2 = res.Select(string.Format(CultureInfo.InvariantCulture, "{0}", _zoneXmlName));
-                        if (iterator2.MoveNext())               
+                        XPathNodeIterator zoneIterator = zonesNavigator.Select(_zoneXmlName);
+                        if (zoneIterator.MoveNext())               
                         {
                            do
                            {
-                              OcrZone zone = ReadXml(iterator2.Current);
+                              OcrZone zone = ReadXml(zoneIterator.Current);
                               zones.Add(zone);
                            }
-                           while (iterator2.MoveNext());
+                           while (zoneIterator.MoveNext());
                         }
 
-                        retZones.Add(pageNumber, zones);
+                        zonesByPage.Add(pageNumber, zones);
                      }
                   }
                }
-               else if (!retZones.ContainsKey(1))
+               else if (!zonesByPage.ContainsKey(1))
                {
                   // Zones file without page numbers
                   OcrPage page;
@@ -414,13 +412,13 @@ namespace Leadtools.Forms.Ocr.Common
                   
                   IOcrZoneCollection zones = ZonesSerializer.Load(page, fileName, stream);
                   if ( zones != null )
-                     retZones.Add(1, zones);
+                     zonesByPage.Add(1, zones);
                }
             }
-            while (iterator1.MoveNext());
+            while (zonesIterator.MoveNext());
          }
 
-         return retZones;
+         return zonesByPage;
       }
 
       /// <summary>
@@ -491,8 +489,7 @@ namespace Leadtools.Forms.Ocr.Common
          valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _idName, StringHelper.FromInt32(zone.Id)));
          valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _nameName, StringHelper.FromString(zone.Name)));
          valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _selectedName, StringHelper.FromBoolean(zone.Selected)));
-         var bounds = zone.Bounds;
-         valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _boundsName, StringHelper.FromLogicalRectangle(bounds)));
+         valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _boundsName, StringHelper.FromLogicalRectangle(zone.Bounds)));
          valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _zoneTypeName, StringHelper.FromEnum(zone.ZoneType)));
          valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _fillMethodName, StringHelper.FromEnum(zone.FillMethod)));
          valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _recognitionModuleName, StringHelper.FromEnum(zone.RecognitionModule)));
@@ -522,30 +519,20 @@ namespace Leadtools.Forms.Ocr.Common
                // read it back and rebuilds the order from element order instead.
                valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _idName, StringHelper.FromInt32(i)));
                valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _cellTypeName, StringHelper.FromEnum(cell.CellType)));
-               var bounds2 = cell.Bounds;
-               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _boundsName, StringHelper.FromLogicalRectangle(bounds2)));
+               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _boundsName, StringHelper.FromLogicalRectangle(cell.Bounds)));
                valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _leftBorderStyleName, StringHelper.FromEnum(cell.LeftBorderStyle)));
                valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _topBorderStyleName, StringHelper.FromEnum(cell.TopBorderStyle)));
                valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _rightBorderStyleName, StringHelper.FromEnum(cell.RightBorderStyle)));
                valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _bottomBorderStyleName, StringHelper.FromEnum(cell.BottomBorderStyle)));
-               var v1 = cell.LeftBorderWidth;
-               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _leftBorderWidthName, StringHelper.FromLogicalLength(v1)));
-               var v2 = cell.TopBorderWidth;
-               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _topBorderWidthName, StringHelper.FromLogicalLength(v2)));
-               var v3 = cell.RightBorderWidth;
-               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _rightBorderWidthName, StringHelper.FromLogicalLength(v3)));
-               var v4 = cell.BottomBorderWidth;
-               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _bottomBorderWidthName, StringHelper.FromLogicalLength(v4)));
-               var backgroundColor = cell.BackgroundColor;
-               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _backgroundColorName, StringHelper.FromRasterColor(backgroundColor)));
-               var leftBorderColor = cell.LeftBorderColor;
-               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _leftBorderColorName, StringHelper.FromRasterColor(leftBorderColor)));
-               var topBorderColor = cell.TopBorderColor;
-               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _topBorderColorName, StringHelper.FromRasterColor(topBorderColor)));
-               var rightBorderColor = cell.RightBorderColor;
-               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _rightBorderColorName, StringHelper.FromRasterColor(rightBorderColor)));
-               var bottomBorderColor = cell.BottomBorderColor;
-               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _bottomBorderColorName, StringHelper.FromRasterColor(bottomBorderColor)));
+               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _leftBorderWidthName, StringHelper.FromLogicalLength(cell.LeftBorderWidth)));
+               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _topBorderWidthName, StringHelper.FromLogicalLength(cell.TopBorderWidth)));
+               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _rightBorderWidthName, StringHelper.FromLogicalLength(cell.RightBorderWidth)));
+               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _bottomBorderWidthName, StringHelper.FromLogicalLength(cell.BottomBorderWidth)));
+               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _backgroundColorName, StringHelper.FromRasterColor(cell.BackgroundColor)));
+               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _leftBorderColorName, StringHelper.FromRasterColor(cell.LeftBorderColor)));
+               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _topBorderColorName, StringHelper.FromRasterColor(cell.TopBorderColor)));
+               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _rightBorderColorName, StringHelper.FromRasterColor(cell.RightBorderColor)));
+               valuesElement.AppendChild(XmlHelper.CreateValueElement(document, _valueName, _bottomBorderColorName, StringHelper.FromRasterColor(cell.BottomBorderColor)));
 
                cellElement.AppendChild(valuesElement);
 
@@ -580,8 +567,7 @@ namespace Leadtools.Forms.Ocr.Common
             else
             if (pair.Key == _boundsName)
             {
-               var bounds = StringHelper.ToLogicalRectangle(pair.Value);
-               zone.Bounds = bounds;
+               zone.Bounds = StringHelper.ToLogicalRectangle(pair.Value);
             }
             else
             if (pair.Key == _zoneTypeName)
@@ -658,10 +644,8 @@ namespace Leadtools.Forms.Ocr.Common
          OcrZoneCell cell;
          OcrZoneCell[] cells = null;
 
-         IList<KeyValuePair<string, string>> zoneCellValuesPair = XmlHelper.ReadValues(navigator, _valuesName, _valueName);
-
          cell = new OcrZoneCell();
-         foreach (KeyValuePair<string, string> pair in zoneCellValuesPair)
+         foreach (KeyValuePair<string, string> pair in XmlHelper.ReadValues(navigator, _valuesName, _valueName))
          {
             if (pair.Key == _cellTypeName)
             {
@@ -671,8 +655,7 @@ namespace Leadtools.Forms.Ocr.Common
             else
             if (pair.Key == _boundsName)
             {
-               var bounds = StringHelper.ToLogicalRectangle(pair.Value);
-               cell.Bounds = bounds;
+               cell.Bounds = StringHelper.ToLogicalRectangle(pair.Value);
             }
             else
             if (pair.Key == _leftBorderStyleName)
@@ -697,60 +680,50 @@ namespace Leadtools.Forms.Ocr.Common
             else
             if (pair.Key == _leftBorderWidthName)
             {
-               var v1 = StringHelper.ToLogicalLength(pair.Value);
-               cell.LeftBorderWidth = v1;
+               cell.LeftBorderWidth = StringHelper.ToLogicalLength(pair.Value);
             }
             else
             if (pair.Key == _topBorderWidthName)
             {
-               var v2 = StringHelper.ToLogicalLength(pair.Value);
-               cell.TopBorderWidth = v2;
+               cell.TopBorderWidth = StringHelper.ToLogicalLength(pair.Value);
             }
             else
             if (pair.Key == _rightBorderWidthName)
             {
-               var v3 = StringHelper.ToLogicalLength(pair.Value);
-               cell.RightBorderWidth = v3;
+               cell.RightBorderWidth = StringHelper.ToLogicalLength(pair.Value);
             }
             else
             if (pair.Key == _bottomBorderWidthName)
             {
-               var v4 = StringHelper.ToLogicalLength(pair.Value);
-               cell.BottomBorderWidth = v4;
+               cell.BottomBorderWidth = StringHelper.ToLogicalLength(pair.Value);
             }
             else
             if (pair.Key == _backgroundColorName)
             {
-               var backgroundColor = StringHelper.ToRasterColor(pair.Value);
-               cell.BackgroundColor = backgroundColor;
+               cell.BackgroundColor = StringHelper.ToRasterColor(pair.Value);
             }
             else
             if (pair.Key == _leftBorderColorName)
             {
-               var leftBorderColor = StringHelper.ToRasterColor(pair.Value);
-               cell.LeftBorderColor = leftBorderColor;
+               cell.LeftBorderColor = StringHelper.ToRasterColor(pair.Value);
             }
             else
             if (pair.Key == _topBorderColorName)
             {
-               var topBorderColor = StringHelper.ToRasterColor(pair.Value);
-               cell.TopBorderColor = topBorderColor;
+               cell.TopBorderColor = StringHelper.ToRasterColor(pair.Value);
             }
             else
             if (pair.Key == _rightBorderColorName)
             {
-               var rightBorderColor = StringHelper.ToRasterColor(pair.Value);
-               cell.RightBorderColor = rightBorderColor;
+               cell.RightBorderColor = StringHelper.ToRasterColor(pair.Value);
             }
             else
             if (pair.Key == _bottomBorderColorName)
             {
-               var bottomBorderColor = StringHelper.ToRasterColor(pair.Value);
-               cell.BottomBorderColor = bottomBorderColor;
+               cell.BottomBorderColor = StringHelper.ToRasterColor(pair.Value);
             }
          }
 
-         cells = null;
          if (zone.Cells == null )
          {
             cells = new OcrZoneCell[0];
