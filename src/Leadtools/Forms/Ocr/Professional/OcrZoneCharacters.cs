@@ -248,7 +248,7 @@ namespace Leadtools.Forms.Ocr.Professional
         private OcrZoneCharacters _collection;
         private int _index;
         private Object _current;
-        private OcrCharacter _currentT;
+        private OcrCharacter _currentCharacter;
 
         public OcrZoneCharactersEnumerator(OcrZoneCharacters collection)
         {
@@ -265,12 +265,8 @@ namespace Leadtools.Forms.Ocr.Professional
             var current = _current;
             // The marker is still in place before the first MoveNext or after the end, so there is
             // no current item to return.
-            if (current == _collection._list) {
-              if (_index == 0)
-                throw new InvalidOperationException();
-              else
-                throw new InvalidOperationException();
-            }
+            if (current == _collection._list)
+              throw new InvalidOperationException();
 
             return current;
           }
@@ -281,14 +277,9 @@ namespace Leadtools.Forms.Ocr.Professional
           get
           {
             // Same marker test as the non-generic Current; both throw when no item is current.
-            if (_current == _collection._list) {
-                if (_index == 0) {
-                    throw new InvalidOperationException();
-                } else {
-                    throw new InvalidOperationException();
-                }
-            }
-            return _currentT;
+            if (_current == _collection._list)
+              throw new InvalidOperationException();
+            return _currentCharacter;
           }
         }
 
@@ -304,7 +295,7 @@ namespace Leadtools.Forms.Ocr.Professional
           // Items are read through the indexer, so changes to the list during enumeration are seen
           // at once.
           _current = _collection[i];
-          _currentT = _collection[_index];
+          _currentCharacter = _collection[_index];
           _index++;
           // After the last item the index becomes -1, so the next MoveNext returns false.
           if (_index == _collection.Count) {

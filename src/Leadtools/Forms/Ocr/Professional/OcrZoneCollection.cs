@@ -67,7 +67,6 @@ namespace Leadtools.Forms.Ocr.Professional
 
          _list.RemoveAt(index);
 
-         owner = _owner;
          ZonesHelper.UpdateAllZonesFromEngine(owner.Owner.Owner.MyEngine, owner.HPage, _list, _owner.DpiX, _owner.DpiY, LogicalUnit.Pixel);
 
          UpdateZoneIndicies();
@@ -87,20 +86,14 @@ namespace Leadtools.Forms.Ocr.Professional
             CheckIfOk();
 
             // This holds the last valid index, not the count, so the message reads 0 to Count - 1.
-            int count = _list.Count - 1;
+            int lastIndex = _list.Count - 1;
 
-            if (index < 0 || index > count)
-               throw new ArgumentOutOfRangeException("index", index, "Must be a value between 0 and " + count);
+            if (index < 0 || index > lastIndex)
+               throw new ArgumentOutOfRangeException("index", index, "Must be a value between 0 and " + lastIndex);
 
             // Remove the cells
             if (value.ZoneType != OcrZoneType.Table && value.Cells != null)
             {
-               if (value.Cells.Length > 0)
-               {
-                  OcrZoneCell[] cells = value.Cells;
-                  Array.Resize<OcrZoneCell>(ref cells, 0);
-               }
-
                value.Cells = null;
             }
 
@@ -309,7 +302,7 @@ namespace Leadtools.Forms.Ocr.Professional
          private OcrZoneCollection _collection;
          private int _index;
          private object _current;
-         private OcrZone _currentT;
+         private OcrZone _currentZone;
 
          public OcrZoneCollectionEnumerator(OcrZoneCollection collection)
          {
@@ -317,8 +310,8 @@ namespace Leadtools.Forms.Ocr.Professional
             _collection = collection;
 
             _current = collection._list;
-            // ~0 is -1 and means no further items; an empty collection starts at the end.
-            _index = (collection.Count <= 0 ? ~0 : 0);
+            // -1 means no further items; an empty collection starts at the end.
+            _index = (collection.Count <= 0 ? -1 : 0);
          }
 
          #region IEnumerator Members
@@ -332,12 +325,7 @@ namespace Leadtools.Forms.Ocr.Professional
                // _current pointing at the list is the marker for before the first item or after
                // the last, when Current is not valid.
                if (current == _collection._list)
-               {
-                  if (_index == 0)
-                     throw new InvalidOperationException();
-                  else
-                     throw new InvalidOperationException();
-               }
+                  throw new InvalidOperationException();
 
                return current;
             }
@@ -348,14 +336,9 @@ namespace Leadtools.Forms.Ocr.Professional
             get
             {
                if (_current == _collection._list)
-               {
-                  if (_index == 0)
-                     throw new InvalidOperationException();
-                  else
-                     throw new InvalidOperationException();
-               }
+                  throw new InvalidOperationException();
 
-               return _currentT;
+               return _currentZone;
             }
          }
 
@@ -372,7 +355,7 @@ namespace Leadtools.Forms.Ocr.Professional
                // Each read goes through the indexer, so a page that became invalid throws during
                // enumeration.
                _current = _collection[index];
-               _currentT = _collection[_index];
+               _currentZone = _collection[_index];
 
                _index = _index + 1;
                // After the last item the index becomes -1, so the next MoveNext returns false and
@@ -386,8 +369,7 @@ namespace Leadtools.Forms.Ocr.Professional
 
          public virtual void Reset()
          {
-            int tmp = ((_collection.Count == 0) ? ~0 : 0);
-            _index = tmp;
+            _index = ((_collection.Count == 0) ? -1 : 0);
             _current = _collection._list;
          }
 
