@@ -249,7 +249,6 @@ namespace Leadtools.Forms.Ocr.Professional
          // and handle.
          if( null != pageProperties )
          {
-            pages = _owner;
             // Only after the replacement exists is the old engine page released, so the page
             // always has one live handle.
             PagesHelper.DeleteEnginePage( pages.Owner.MyEngine, pages.Owner, this );
@@ -453,7 +452,7 @@ namespace Leadtools.Forms.Ocr.Professional
 
          // The point is converted to pixels once, with the same DPI used for each zone rectangle,
          // so both sides of the test share one unit.
-         LeadPoint lpt = point.ToPoint( _dpiX, _dpiY );
+         LeadPoint pixelPoint = point.ToPoint( _dpiX, _dpiY );
 
          int result = -1;
 
@@ -465,7 +464,7 @@ namespace Leadtools.Forms.Ocr.Professional
             while( result == -1 )
             {
                LeadRect rect = _zones[ i ].Bounds.ToRectangle( _dpiX, _dpiY );
-               if( rect.Contains( lpt ) )
+               if( rect.Contains( pixelPoint ) )
                {
                   result = i;
                }
@@ -1094,10 +1093,8 @@ namespace Leadtools.Forms.Ocr.Professional
          // Copy our clients zones list
          foreach( OcrZone zone in zones )
          {
-            // The same object is added, not a copy, so later changes through either collection
-            // affect one zone.
-            OcrZone copiedZone = zone;
-            _zones.Add( copiedZone );
+            // OcrZone is a value type, so each zone is added as a copy.
+            _zones.Add( zone );
          }
 
          // Sanity check to make sure its lockstep

@@ -191,66 +191,66 @@ namespace Leadtools.Forms.Ocr.Professional
       {
          ((OcrOmrOptions)_omrOptions).Initialize();
 
-         List<OcrZoneRecognitionModule> srm = new List<OcrZoneRecognitionModule>();
-         List<OcrZoneRecognitionModule> arm = new List<OcrZoneRecognitionModule>();
-         List<OcrZoneFillMethod> sfm = new List<OcrZoneFillMethod>();
-         List<OcrZoneFillMethod> afm = new List<OcrZoneFillMethod>();
-         srm.Add(OcrZoneRecognitionModule.Basic);
-         srm.Add(OcrZoneRecognitionModule.Scanning);
-         srm.Add(OcrZoneRecognitionModule.Bubble);
-         srm.Add(OcrZoneRecognitionModule.Omr);
-         srm.Add(OcrZoneRecognitionModule.Metadata);
+         List<OcrZoneRecognitionModule> supportedModules = new List<OcrZoneRecognitionModule>();
+         List<OcrZoneRecognitionModule> additionalModules = new List<OcrZoneRecognitionModule>();
+         List<OcrZoneFillMethod> supportedFillMethods = new List<OcrZoneFillMethod>();
+         List<OcrZoneFillMethod> additionalFillMethods = new List<OcrZoneFillMethod>();
+         supportedModules.Add(OcrZoneRecognitionModule.Basic);
+         supportedModules.Add(OcrZoneRecognitionModule.Scanning);
+         supportedModules.Add(OcrZoneRecognitionModule.Bubble);
+         supportedModules.Add(OcrZoneRecognitionModule.Omr);
+         supportedModules.Add(OcrZoneRecognitionModule.Metadata);
 
-         sfm.Add(OcrZoneFillMethod.Default);
-         sfm.Add(OcrZoneFillMethod.Color);
-         sfm.Add(OcrZoneFillMethod.Window);
-         sfm.Add(OcrZoneFillMethod.SweepBlack);
-         sfm.Add(OcrZoneFillMethod.SweepWhite);
-         sfm.Add(OcrZoneFillMethod.AddBlack);
-         sfm.Add(OcrZoneFillMethod.AddWhite);
-         sfm.Add(OcrZoneFillMethod.BoundaryBlack);
-         sfm.Add(OcrZoneFillMethod.BoundaryWhite);
-         sfm.Add(OcrZoneFillMethod.Local);
+         supportedFillMethods.Add(OcrZoneFillMethod.Default);
+         supportedFillMethods.Add(OcrZoneFillMethod.Color);
+         supportedFillMethods.Add(OcrZoneFillMethod.Window);
+         supportedFillMethods.Add(OcrZoneFillMethod.SweepBlack);
+         supportedFillMethods.Add(OcrZoneFillMethod.SweepWhite);
+         supportedFillMethods.Add(OcrZoneFillMethod.AddBlack);
+         supportedFillMethods.Add(OcrZoneFillMethod.AddWhite);
+         supportedFillMethods.Add(OcrZoneFillMethod.BoundaryBlack);
+         supportedFillMethods.Add(OcrZoneFillMethod.BoundaryWhite);
+         supportedFillMethods.Add(OcrZoneFillMethod.Local);
 
          // PariScript, DotMatrix and Dropout need both ICR support DLLs; if either is missing they
          // are listed as additional, which lets CheckZoneIsSupported report a missing component.
          if (_engine.IsSupportDllPresent(SupportDll.Icr) && _engine.IsSupportDllPresent(SupportDll.Icr2))
          {
-            srm.Add(OcrZoneRecognitionModule.PariScript);
-            srm.Add(OcrZoneRecognitionModule.DotMatrix);
+            supportedModules.Add(OcrZoneRecognitionModule.PariScript);
+            supportedModules.Add(OcrZoneRecognitionModule.DotMatrix);
 
-            sfm.Add(OcrZoneFillMethod.Dropout);
+            supportedFillMethods.Add(OcrZoneFillMethod.Dropout);
          }
          else
          {
-            arm.Add(OcrZoneRecognitionModule.PariScript);
-            arm.Add(OcrZoneRecognitionModule.DotMatrix);
+            additionalModules.Add(OcrZoneRecognitionModule.PariScript);
+            additionalModules.Add(OcrZoneRecognitionModule.DotMatrix);
 
-            afm.Add(OcrZoneFillMethod.Dropout);
+            additionalFillMethods.Add(OcrZoneFillMethod.Dropout);
          }
 
-         srm.Add(OcrZoneRecognitionModule.Forms1);
-         srm.Add(OcrZoneRecognitionModule.Forms2);
-         srm.Add(OcrZoneRecognitionModule.Forms3);
-         srm.Add(OcrZoneRecognitionModule.Forms4);
+         supportedModules.Add(OcrZoneRecognitionModule.Forms1);
+         supportedModules.Add(OcrZoneRecognitionModule.Forms2);
+         supportedModules.Add(OcrZoneRecognitionModule.Forms3);
+         supportedModules.Add(OcrZoneRecognitionModule.Forms4);
          // Traditional and Grid depend on the Asian support DLL in the same way.
          if (_engine.IsSupportDllPresent(SupportDll.Asian))
          {
-            srm.Add(OcrZoneRecognitionModule.Traditional);
-            sfm.Add(OcrZoneFillMethod.Grid);
+            supportedModules.Add(OcrZoneRecognitionModule.Traditional);
+            supportedFillMethods.Add(OcrZoneFillMethod.Grid);
          }
          else
          {
-            arm.Add(OcrZoneRecognitionModule.Traditional);
-            afm.Add(OcrZoneFillMethod.Grid);
+            additionalModules.Add(OcrZoneRecognitionModule.Traditional);
+            additionalFillMethods.Add(OcrZoneFillMethod.Grid);
          }
 
-         sfm.Add(OcrZoneFillMethod.Despeckle);
+         supportedFillMethods.Add(OcrZoneFillMethod.Despeckle);
 
-         _supportedFillMethods = sfm.ToArray();
-         _additionalFillMethods = afm.ToArray();
-         _supportedRecognitionModules = srm.ToArray();
-         _additionalRecognitionModules = arm.ToArray();
+         _supportedFillMethods = supportedFillMethods.ToArray();
+         _additionalFillMethods = additionalFillMethods.ToArray();
+         _supportedRecognitionModules = supportedModules.ToArray();
+         _additionalRecognitionModules = additionalModules.ToArray();
       }
 
       internal void DeInitialize()

@@ -25,9 +25,9 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          public byte[] Palette;
          public RasterImageFormat OriginalFormat;
 
-         public unsafe PageProperties(RECPAGESTRUCT* hImg, IMG_INFO* imgInfo, byte[] palette, RasterImageFormat originalFormat)
+         public unsafe PageProperties(RECPAGESTRUCT* hpage, IMG_INFO* imgInfo, byte[] palette, RasterImageFormat originalFormat)
          {
-            HPage = hImg;
+            HPage = hpage;
             Width = imgInfo->Width;
             Height = imgInfo->Height;
             BitsPerPixel = imgInfo->BitsPerPixel;
@@ -58,7 +58,7 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
             int numEntries = 1 << bitsPerPixel;
             // The array holds three bytes for every entry that depth allows, for example 256 * 3 =
             // 768 at 8 bits, and entries beyond colors stay zero.
-            byte[] barr = new byte[numEntries * 3];
+            byte[] paletteBytes = new byte[numEntries * 3];
             int i = 0;
 
             if (colors > 0)
@@ -68,13 +68,13 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
                tagRGBQUAD* paletteTemp = (tagRGBQUAD*)((byte*)palette + 1);
                for (int j = 0; j < colors; j++)
                {
-                  barr[i++] = *((byte*)paletteTemp + 1);
-                  barr[i++] = *(byte*)paletteTemp;
-                  barr[i++] = *((byte*)paletteTemp - 1);
+                  paletteBytes[i++] = *((byte*)paletteTemp + 1);
+                  paletteBytes[i++] = *(byte*)paletteTemp;
+                  paletteBytes[i++] = *((byte*)paletteTemp - 1);
                   paletteTemp += 1;
                }
             }
-            return barr;
+            return paletteBytes;
          }
          return null;
       }
