@@ -169,35 +169,35 @@ namespace Leadtools.Forms.Ocr.Professional
          // only finds a difference when the saved value really differs.
          string enabledLanguages = LanguageArrayToString(GetEnabledLanguages());
 
-         string tempLanguages = enabledLanguages;
+         string savedLanguages = enabledLanguages;
 
          foreach (KeyValuePair<string, string> kvp in XmlHelper.ReadValues(nav, _valuesXmlName, _valueXmlName))
          {
             if (kvp.Key == _enabledLanguagesXmlName)
-               tempLanguages = StringHelper.ToString(kvp.Value);
+               savedLanguages = StringHelper.ToString(kvp.Value);
          }
 
 
          // When the saved value equals the current one, EnableLanguages is skipped entirely.
-         if (tempLanguages != enabledLanguages)
+         if (savedLanguages != enabledLanguages)
          {
             // All spaces are removed before splitting on ',', so "English ,German" becomes
             // "English,German". A name that itself contains spaces would then no longer match a
             // supported name.
-            if (tempLanguages.IndexOf(' ') != -1)
+            if (savedLanguages.IndexOf(' ') != -1)
             {
-               while (tempLanguages.IndexOf(' ') != -1)
-                  tempLanguages = tempLanguages.Replace(" ", null);
+               while (savedLanguages.IndexOf(' ') != -1)
+                  savedLanguages = savedLanguages.Replace(" ", null);
             }
 
             List<string> newLanguages = new List<string>();
-            string[] ls = tempLanguages.Split(new char[] { ',' });
+            string[] names = savedLanguages.Split(new char[] { ',' });
             // Names that are unsupported or empty after splitting are dropped without an error; if
             // none remain, an empty array is passed to EnableLanguages.
-            foreach (string l in ls)
+            foreach (string name in names)
             {
-               if (IsLanguageSupported(l))
-                  newLanguages.Add(l);
+               if (IsLanguageSupported(name))
+                  newLanguages.Add(name);
             }
 
             EnableLanguages(newLanguages.ToArray());

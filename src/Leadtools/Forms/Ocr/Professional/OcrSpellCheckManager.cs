@@ -82,11 +82,9 @@ namespace Leadtools.Forms.Ocr.Professional
                engLang = ((OcrLanguageManager)_engine.LanguageManager).GetLanguageValue(value);
             }
 
-            RECERR recerr;
             // The default SID is set first, and then every open document SID, so documents created
             // later and existing ones use the same language.
-            recerr = RecWrapper.RecSetSpellLanguage(_engine.RecHelper, _engine.DefaultSid, engLang);
-            ExceptionHelper.Check(recerr);
+            ExceptionHelper.Check(RecWrapper.RecSetSpellLanguage(_engine.RecHelper, _engine.DefaultSid, engLang));
 
             OcrDocumentManager docman = (OcrDocumentManager)_engine.DocumentManager;
             // Each BeginGetSIDs must be paired with EndGetSIDs, including when a call throws
@@ -96,8 +94,7 @@ namespace Leadtools.Forms.Ocr.Professional
             {
                foreach (int sid in sids)
                {
-                  recerr = RecWrapper.RecSetSpellLanguage(_engine.RecHelper, sid, engLang);
-                  ExceptionHelper.Check(recerr);
+                  ExceptionHelper.Check(RecWrapper.RecSetSpellLanguage(_engine.RecHelper, sid, engLang));
                }
             }
             finally
@@ -229,10 +226,10 @@ namespace Leadtools.Forms.Ocr.Professional
 
          bool supported = false;
 
-         OcrSpellCheckEngine[] languages = GetSupportedSpellCheckEngines();
-         for (int i = 0; i < languages.Length; i++)
+         OcrSpellCheckEngine[] supportedEngines = GetSupportedSpellCheckEngines();
+         for (int i = 0; i < supportedEngines.Length; i++)
          {
-            if (languages[i] == spellCheckEngine)
+            if (supportedEngines[i] == spellCheckEngine)
             {
                supported = true;
                break;
@@ -288,7 +285,6 @@ namespace Leadtools.Forms.Ocr.Professional
       internal void WriteXml(XmlDocument document, XmlElement element)
       {
          OcrSpellCheckEngine spellCheckEngine = SpellCheckEngine;
-         // Reads the getter of SpellLanguage, which is not shown in this file.
          string spellLanguage = SpellLanguage;
 
          XmlElement valuesElement = document.CreateElement(_valuesXmlName);
@@ -301,39 +297,39 @@ namespace Leadtools.Forms.Ocr.Professional
       {
 
          OcrSpellCheckEngine spellCheckEngine = SpellCheckEngine;
-         // The trailing-underscore copies start from the current values, so a key missing from the
+         // The saved copies start from the current values, so a key missing from the
          // XML leaves that setting unchanged.
-         OcrSpellCheckEngine spellCheckEngine_ = spellCheckEngine;
+         OcrSpellCheckEngine savedSpellCheckEngine = spellCheckEngine;
 
          string spellLanguage = SpellLanguage;
-         string spellLanguage_ = spellLanguage;
+         string savedSpellLanguage = spellLanguage;
 
          foreach (KeyValuePair<string, string> kvp in XmlHelper.ReadValues(nav, _valuesXmlName, _valueXmlName))
          {
             if (kvp.Key == _spellCheckEngineXmlName)
-               spellCheckEngine_ = StringHelper.ToEnum<OcrSpellCheckEngine>(kvp.Value);
+               savedSpellCheckEngine = StringHelper.ToEnum<OcrSpellCheckEngine>(kvp.Value);
             else if (kvp.Key == _spellLanguageXmlName)
-               spellLanguage_ = StringHelper.ToString(kvp.Value);
+               savedSpellLanguage = StringHelper.ToString(kvp.Value);
          }
 
          // A saved engine that is not supported is ignored instead of throwing, so a file saved on
          // another setup can still load.
-         if (spellCheckEngine_ != spellCheckEngine && IsSpellCheckEngineSupported(spellCheckEngine_))
-            SpellCheckEngine = spellCheckEngine_;
+         if (savedSpellCheckEngine != spellCheckEngine && IsSpellCheckEngineSupported(savedSpellCheckEngine))
+            SpellCheckEngine = savedSpellCheckEngine;
 
          // An empty string becomes null (spell checking disabled), and an unsupported saved
          // language becomes "none" instead of throwing from the setter.
-         if (string.IsNullOrEmpty(spellLanguage_))
-            spellLanguage_ = null;
-         else if (string.Compare(spellLanguage_, "none", StringComparison.Ordinal) == 0)
-            spellLanguage_ = "none";
-         else if (!IsSpellLanguageSupported(spellLanguage_))
-            spellLanguage_ = "none";
+         if (string.IsNullOrEmpty(savedSpellLanguage))
+            savedSpellLanguage = null;
+         else if (string.Compare(savedSpellLanguage, "none", StringComparison.Ordinal) == 0)
+            savedSpellLanguage = "none";
+         else if (!IsSpellLanguageSupported(savedSpellLanguage))
+            savedSpellLanguage = "none";
 
          // The engine is set before the language, and the language setter runs only when the value
          // actually changed.
-         if (spellLanguage_ != spellLanguage)
-            SpellLanguage = spellLanguage_;
+         if (savedSpellLanguage != spellLanguage)
+            SpellLanguage = savedSpellLanguage;
 
       }
 

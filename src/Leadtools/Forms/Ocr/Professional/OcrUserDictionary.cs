@@ -236,8 +236,7 @@ namespace Leadtools.Forms.Ocr.Professional
 				// a null name skips both checks and is accepted.
 				if (sectionName.Length > 15)
 				{
-					int length = 15;
-					throw new ArgumentException("Section name exceeds the maximum number of characters allowed of " + length.ToString(), paramName);
+					throw new ArgumentException("Section name exceeds the maximum number of characters allowed of 15", paramName);
 				}
 
 				if (sectionName.Length == 0)
@@ -256,7 +255,7 @@ namespace Leadtools.Forms.Ocr.Professional
 
 		private static OcrUserDictionaryItemStyles ConvertStyles(uint itemAttrib)
 		{
-			OcrUserDictionaryItemStyles styles = 0;
+			OcrUserDictionaryItemStyles styles = OcrUserDictionaryItemStyles.None;
 			// Only bit 0 is read; for example 1 and 3 give Reject, while 2 gives no styles.
 			if ((itemAttrib & 1u) == 1u)
 				styles = OcrUserDictionaryItemStyles.Reject;

@@ -94,10 +94,10 @@ namespace Leadtools.Forms.Ocr.Professional.Internal
          XPathNavigator rootNavi = doc.CreateNavigator();
 
          //Load the Ocr Langauges
-         XPathNavigator langaugesNavi = rootNavi.SelectSingleNode(string.Format(CultureInfo.InvariantCulture, "{0}/{1}", _rootXmlName, _languagesXmlName));
-         if (langaugesNavi != null)
+         XPathNavigator languagesNavi = rootNavi.SelectSingleNode(string.Format(CultureInfo.InvariantCulture, "{0}/{1}", _rootXmlName, _languagesXmlName));
+         if (languagesNavi != null)
          {
-            (engine.LanguageManager as OcrLanguageManager).ReadXml(langaugesNavi);
+            (engine.LanguageManager as OcrLanguageManager).ReadXml(languagesNavi);
          }
 
          //Load the Ocr SpellCheckManager
