@@ -133,23 +133,23 @@ internal partial class Module1
     /// <summary>
     /// Fills the writer's bitmap handle for a page from the page's current image.
     /// </summary>
-    internal static unsafe void GetPageBitmap(object ocrData, void* __unnamed001, uint pageIndex, _BITMAPHANDLE* bitmapHandle)
+    internal static unsafe void GetPageBitmap(object ocrData, void* reserved, uint pageIndex, _BITMAPHANDLE* bitmapHandle)
     {
         OcrDocumentWriterHelper ocrHelper = ocrData as OcrDocumentWriterHelper;
 
-        RasterImage imag = ocrHelper._ocrDocument.Pages[(int)pageIndex].GetRasterImage(OcrPageType.Current);
+        RasterImage image = ocrHelper._ocrDocument.Pages[(int)pageIndex].GetRasterImage(OcrPageType.Current);
         // The whole handle structure is copied, so the writer's handle points at the same pixel
         // data as the page image.
-        LtSystemExports.L_MemoryCopy(bitmapHandle, imag.CurrentBitmapHandle.ToPointer(), (uint)sizeof(_BITMAPHANDLE));
+        LtSystemExports.L_MemoryCopy(bitmapHandle, image.CurrentBitmapHandle.ToPointer(), (uint)sizeof(_BITMAPHANDLE));
         // The copied handle still points at the image's data, so disposing the image must not free
         // it.
-        imag.NoFreeDataOnDispose = true;
+        image.NoFreeDataOnDispose = true;
     }
 
     /// <summary>
     /// The first int of the page properties is a flag: 1 if the page has been recognized, 0 if not.
     /// </summary>
-    internal static unsafe void GetPageProperties(object ocrData, void* __unnamed001, uint pageIndex, _DOCWRTOCR_PAGE_PROPS* props)
+    internal static unsafe void GetPageProperties(object ocrData, void* reserved, uint pageIndex, _DOCWRTOCR_PAGE_PROPS* props)
     {
         OcrDocumentWriterHelper ocrHelper = ocrData as OcrDocumentWriterHelper;
 
@@ -157,7 +157,7 @@ internal partial class Module1
         props->isRecognized = ocrPage.IsRecognized ? 1 : 0;
     }
 
-    internal static unsafe uint GetZoneCount(object ocrData, void* __unnamed001, uint pageIndex)
+    internal static unsafe uint GetZoneCount(object ocrData, void* reserved, uint pageIndex)
     {
         OcrDocumentWriterHelper ocrHelper = ocrData as OcrDocumentWriterHelper;
 
@@ -169,7 +169,7 @@ internal partial class Module1
     /// Reports one zone to the writer. The first int is a type code, then four ints give the bounds
     /// in pixels.
     /// </summary>
-    internal static unsafe void GetZoneProperties(object ocrData, void* __unnamed001, uint pageIndex, uint zoneIndex, _DOCWRTOCR_ZONE_PROPS* props)
+    internal static unsafe void GetZoneProperties(object ocrData, void* reserved, uint pageIndex, uint zoneIndex, _DOCWRTOCR_ZONE_PROPS* props)
     {
         OcrDocumentWriterHelper ocrHelper = ocrData as OcrDocumentWriterHelper;
         IOcrPage ocrPage = ocrHelper._ocrDocument.Pages[(int)pageIndex];
